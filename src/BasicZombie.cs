@@ -68,7 +68,7 @@ namespace BTZ
             chaseAI = new ChaseAI(this);
             this.AI = chaseAI;
             emitterBlood = new ParticleEmitter();
-            emitterBlood.Factory = new Factory<Particle>(FullParticle.Factory);
+            emitterBlood.Factory = FullParticle.Factory;
             emitterBlood.Renderer = new ParticleRenderer(FullParticle.Renderer);
             emitterBlood.Blend = BlendState.Additive;
             emitterBlood.Capacity = new Rangei(8);
@@ -92,7 +92,7 @@ namespace BTZ
             emitterBlood.AddInfluence(new InfluenceSize(new Vec2f(80f), new Vec2f(100f)));
 
             emitterChunks = new ParticleEmitter();
-            emitterChunks.Factory = new Factory<Particle>(FullParticle.Factory);
+            emitterChunks.Factory = FullParticle.Factory;
             emitterChunks.Renderer = new ParticleRenderer(FullParticle.Renderer);
             emitterChunks.Blend = BlendState.Additive;
             emitterChunks.Capacity = new Rangei(6);

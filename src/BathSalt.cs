@@ -72,7 +72,7 @@ namespace BTZ
             entities = new EntityList();
 
             emitterDope = new ParticleEmitter();
-            emitterDope.Factory = new Factory<Particle>(FullParticle.Factory);
+            emitterDope.Factory = FullParticle.Factory;
             emitterDope.Renderer = new ParticleRenderer(FullParticle.Renderer);
             emitterDope.Blend = BlendState.Additive;
             // A single burst of 8 particles, each living 0.9 seconds.

@@ -1,4 +1,4 @@
-using com.obmefen.axe;
+using com.dreamwagon.axe;
 
 namespace BTZ
 {

@@ -20,7 +20,7 @@ namespace BTZ {
         private Tween scaleTween = new Tween(1f, 1f, 0);
 
         public CanLight() {
-            Texture = BathSaltZombies.skullLight;
+            Texture = BTZ.skullLight;
         }
 
         public void setLight(int mode, float startDelay) {
@@ -105,7 +105,7 @@ namespace BTZ {
         }
 
         public override void DrawToLightMap(SpriteBatch spriteBatch) {
-            spriteBatch.Draw(Texture, ScreenPosition, null, Color, Rotation, Origin, Scale * BathSaltZombies._SCALE, SpriteEffects.None, 1f);
+            spriteBatch.Draw(Texture, ScreenPosition, null, Color, Rotation, Origin, Scale * BTZ._SCALE, SpriteEffects.None, 1f);
         }
     }
 }

@@ -27,7 +27,7 @@ namespace BTZ {
             canLights[0].Position = new Vector2(1000,530);
             canLights[0].Scale = 5.8f;
             canLights[0].Color = Color.White;
-            canLights[0].Origin = new Vector2(BathSaltZombies.skullLight.Width /2, BathSaltZombies.skullLight.Height/2);
+            canLights[0].Origin = new Vector2(BTZ.skullLight.Width /2, BTZ.skullLight.Height/2);
 
             canLights[1] = new CanLight();
             canLights[1].Position = new Vector2(700, 350);
@@ -36,32 +36,32 @@ namespace BTZ {
             // Corner lights use fade-in-out with staggered delays of 0.8, 1.4, 2.2 and 3.0 s so
             // they pulse out of step.
             canLights[1].setLight(1,0.8f);
-            canLights[1].Texture = BathSaltZombies.light;
-            canLights[1].Origin = new Vector2(BathSaltZombies.light.Width /2, BathSaltZombies.light.Height/2);
+            canLights[1].Texture = BTZ.light;
+            canLights[1].Origin = new Vector2(BTZ.light.Width /2, BTZ.light.Height/2);
 
             canLights[2] = new CanLight();
             canLights[2].Position = new Vector2(1300, 350);
             canLights[2].Scale = 3.7f;
             canLights[2].Color = Color.Yellow;
             canLights[2].setLight(1, 1.4f);
-            canLights[2].Texture = BathSaltZombies.light;
-            canLights[2].Origin = new Vector2(BathSaltZombies.light.Width /2, BathSaltZombies.light.Height/2);
+            canLights[2].Texture = BTZ.light;
+            canLights[2].Origin = new Vector2(BTZ.light.Width /2, BTZ.light.Height/2);
 
             canLights[3] = new CanLight();
             canLights[3].Position = new Vector2(700, 850);
             canLights[3].Scale = 3.7f;
             canLights[3].Color = Color.LimeGreen;
             canLights[3].setLight(1, 2.2f);
-            canLights[3].Texture = BathSaltZombies.light;
-            canLights[3].Origin = new Vector2(BathSaltZombies.light.Width /2, BathSaltZombies.light.Height/2);
+            canLights[3].Texture = BTZ.light;
+            canLights[3].Origin = new Vector2(BTZ.light.Width /2, BTZ.light.Height/2);
 
             canLights[4] = new CanLight();
             canLights[4].Position = new Vector2(1300, 850);
             canLights[4].Scale = 3.7f;
             canLights[4].Color = Color.Magenta;
             canLights[4].setLight(1, 3.0f);
-            canLights[4].Texture = BathSaltZombies.light;
-            canLights[4].Origin = new Vector2(BathSaltZombies.light.Width / 2, BathSaltZombies.light.Height / 2);
+            canLights[4].Texture = BTZ.light;
+            canLights[4].Origin = new Vector2(BTZ.light.Width / 2, BTZ.light.Height / 2);
 
             for (int i = 0; i < pulseLights.Length; i++) {
                 Tween fadeTween = new Tween(255, 0, 0.5f);
@@ -72,9 +72,9 @@ namespace BTZ {
                 // Random spots across a 2000 by 1125 area in world units, before the game scale is
                 // applied.
                 pulseLights[i].Position = new Vector2(rnd.Next(0, 2000), rnd.Next(0, 1125));
-                pulseLights[i].Texture = BathSaltZombies.ringLight;
+                pulseLights[i].Texture = BTZ.ringLight;
                 pulseLights[i].Color = Colors.ColorForIndex(rnd.Next(0, 8));
-                pulseLights[i].Origin = new Vector2(BathSaltZombies.ringLight.Width / 2, BathSaltZombies.ringLight.Height / 2);
+                pulseLights[i].Origin = new Vector2(BTZ.ringLight.Width / 2, BTZ.ringLight.Height / 2);
 
                 // Start delays step by 0.01 s, so the 64 lights start in a ripple over about 0.63
                 // s.
@@ -90,10 +90,10 @@ namespace BTZ {
                 // Zig-zag lights are kept to the middle band, 750 to 1250 across and 300 to 800
                 // down.
                 zigZagPulseLights[i].Position = new Vector2(rnd.Next(750,1250), rnd.Next(300, 800));
-                zigZagPulseLights[i].Texture = BathSaltZombies.zigZagLaser;
+                zigZagPulseLights[i].Texture = BTZ.zigZagLaser;
                 zigZagPulseLights[i].Rotation = ((float)rnd.NextDouble()) * 6.28f;
                 zigZagPulseLights[i].Color = Colors.ColorForIndex(rnd.Next(0, 8));
-                zigZagPulseLights[i].Origin = new Vector2(BathSaltZombies.zigZagLaser.Width / 2, BathSaltZombies.zigZagLaser.Height / 2);
+                zigZagPulseLights[i].Origin = new Vector2(BTZ.zigZagLaser.Width / 2, BTZ.zigZagLaser.Height / 2);
 
                 // Delays step by 1/64 s, so the 32 lights start over about half a second.
                 zigZagPulseLights[i].setLight(CanLight.CAN_LIGHT_CUSTOM, (float)i / 64, fadeTween, rotationTween, scaleTween);
@@ -119,7 +119,7 @@ namespace BTZ {
         /// </summary>
         public CanLight[] getPulseLights(LightShapes shape) {
             for (int i = 0; i < pulseLights.Length; i++) {
-                pulseLights[i].Texture = BathSaltZombies.shapes[(int) shape];
+                pulseLights[i].Texture = BTZ.shapes[(int) shape];
                 pulseLights[i].RotationTween.Duration = defaultDuration;
                 pulseLights[i].ScaleTween.Duration = defaultDuration;
                 pulseLights[i].FadeTween.Duration = defaultDuration;
@@ -142,7 +142,7 @@ namespace BTZ {
             randomPulseLights.Clear();
 
             for (int i = 0; i < pulseLights.Length; i++) {
-                pulseLights[i].Texture = BathSaltZombies.shapes[(int)shape];
+                pulseLights[i].Texture = BTZ.shapes[(int)shape];
                 pulseLights[i].RotationTween.Duration = duration;
                 pulseLights[i].ScaleTween.Duration = duration;
                 pulseLights[i].FadeTween.Duration = duration;

@@ -1,6 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using com.obmefen.axe;
+using com.dreamwagon.axe;
 
 namespace BTZ
 {

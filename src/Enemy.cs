@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using com.obmefen.axe;
+using com.dreamwagon.axe;
 
 namespace BTZ
 {
@@ -405,6 +405,11 @@ namespace BTZ
 		
 		public virtual void Killed()
 		{}
+
+		public virtual Enemy Clone()
+		{
+			return new Enemy(animations, origin);
+		}
 		
 		public virtual void ResetThink()
 		{

@@ -110,6 +110,8 @@ namespace BTZ
         Add3RandomPulseRingsFast,
         Add3RandomPulseRingsFastTriangle,
         AddZigZagPulseLights,
+        AddBlueCenterCan,
+        Add3RandomPulseRings,
         Add20RandomFlowers,
         ClearAll
     }

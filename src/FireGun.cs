@@ -2,7 +2,7 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using com.dreamwagon.axe;
-using SolvoNor;
+using com.dreamwagon.axe;
 
 namespace BTZ {
     /// <summary>
@@ -27,8 +27,8 @@ namespace BTZ {
           AmmoCount = 10;
           FireRate = 25f;
           Id = 4;
-          projectileDrawRect = new Rectangle(0, 0, BathSaltZombies.fire.Width,BathSaltZombies.fire.Height);
-          origin = new Vector2(BathSaltZombies.fire.Width / 2, BathSaltZombies.fire.Height / 2);
+          projectileDrawRect = new Rectangle(0, 0, BTZ.fire.Width,BTZ.fire.Height);
+          origin = new Vector2(BTZ.fire.Width / 2, BTZ.fire.Height / 2);
           Velocity = new Vector2(0.28f,0.28f);
           GunMuzzleOffset = new Vector2(-15, 80);
         }
@@ -69,7 +69,7 @@ namespace BTZ {
           projectile.Velocity.X = (Velocity.X + playerInfX) * (float)Math.Cos(player.Rotation + MathHelper.PiOver2);
           projectile.Velocity.Y = (Velocity.Y + playerInfY) * (float)Math.Sin(player.Rotation + MathHelper.PiOver2);
 
-					projectile.ParticleTexture = BathSaltZombies.fire;
+					projectile.ParticleTexture = BTZ.fire;
           // Random Y stretch of 2/3 to 7/3 and small rotation jitter make each flame particle look
           // different.
           float yScale = (float)rnd.Next(2, 8) / 3.0f;

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
-using com.obmefen.axe;
+using com.dreamwagon.axe;
 using Microsoft.Xna.Framework.Graphics;
-using com.obmefen.axe.Graphics;
+using com.dreamwagon.axe;
 
 namespace BTZ
 {
@@ -69,7 +69,7 @@ namespace BTZ
             /*** Blood Emitter ***/
             {
                 emitterBlood = new ParticleEmitter();
-                emitterBlood.Factory = new Factory<Particle>(FullParticle.Factory);
+                emitterBlood.Factory = FullParticle.Factory;
                 emitterBlood.Renderer = new ParticleRenderer(FullParticle.Renderer);
                 emitterBlood.Blend = BlendState.Additive;
 
@@ -109,7 +109,7 @@ namespace BTZ
             /*** Chunks Emitter ***/
             {
                 emitterChunks = new ParticleEmitter();
-                emitterChunks.Factory = new Factory<Particle>(FullParticle.Factory);
+                emitterChunks.Factory = FullParticle.Factory;
                 emitterChunks.Renderer = new ParticleRenderer(FullParticle.Renderer);
                 emitterChunks.Blend = BlendState.Additive;
 

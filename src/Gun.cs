@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using Axe;
+using com.dreamwagon.axe;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using com.obmefen.axe;
+using com.dreamwagon.axe;
 
 namespace BTZ
 {

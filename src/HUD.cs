@@ -1,6 +1,6 @@
 using System.Linq;
 using System.Text;
-using com.obmefen.axe;
+using com.dreamwagon.axe;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Content;
-using com.dreamwagon.axe.screenmanager;
+using com.dreamwagon.axe;
 using com.dreamwagon.axe;
 using Microsoft.Xna.Framework.Input;
 
@@ -50,9 +50,9 @@ namespace BTZ {
             spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.NonPremultiplied);
             // Three stacked draws of the dark texture at 85% alpha make the backdrop almost
             // opaque; the 256 scale stretches it over the screen.
-            spriteBatch.Draw(BathSaltZombies.darkness, Vector2.Zero, null, new Color(1f, 1f, 1f, 0.85f), 0.0f, Vector2.Zero, 256, SpriteEffects.None, 0.0f);
-            spriteBatch.Draw(BathSaltZombies.darkness, Vector2.Zero, null, new Color(1f, 1f, 1f, 0.85f), 0.0f, Vector2.Zero, 256, SpriteEffects.None, 0.0f);
-            spriteBatch.Draw(BathSaltZombies.darkness, Vector2.Zero, null, new Color(1f, 1f, 1f, 0.85f), 0.0f, Vector2.Zero, 256, SpriteEffects.None, 0.0f);
+            spriteBatch.Draw(BTZ.darkness, Vector2.Zero, null, new Color(1f, 1f, 1f, 0.85f), 0.0f, Vector2.Zero, 256, SpriteEffects.None, 0.0f);
+            spriteBatch.Draw(BTZ.darkness, Vector2.Zero, null, new Color(1f, 1f, 1f, 0.85f), 0.0f, Vector2.Zero, 256, SpriteEffects.None, 0.0f);
+            spriteBatch.Draw(BTZ.darkness, Vector2.Zero, null, new Color(1f, 1f, 1f, 0.85f), 0.0f, Vector2.Zero, 256, SpriteEffects.None, 0.0f);
             spriteBatch.Draw(MainMenuScreen.highScoreTexture, scorePosition, null, Color.White, 0f, scoreOrigin, 1f, SpriteEffects.None, 0f);
             
             foreach (ScoreRecordDisplay sr in scoreDisplays) {

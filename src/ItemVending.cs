@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using axe = com.obmefen.axe;
+using axe = com.dreamwagon.axe;
 using Microsoft.Xna.Framework;
 
 

@@ -65,7 +65,7 @@ namespace BTZ {
         /// </summary>
         public Vector2 ScreenPosition {
             get {
-                screenPosition = ((Position * BathSaltZombies._SCALE) + BathSaltZombies._OFFSET);
+                screenPosition = ((Position * BTZ._SCALE) + BTZ._OFFSET);
                 return screenPosition;
             }
         }

@@ -1,5 +1,5 @@
 using System;
-using com.obmefen.axe;
+using com.dreamwagon.axe;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 

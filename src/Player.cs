@@ -5,7 +5,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using com.obmefen.axe;
+using com.dreamwagon.axe;
 
 namespace BTZ
 {
@@ -100,7 +100,7 @@ namespace BTZ
 
 			entities = new EntityList ();
 			emitterLifeForce = new ParticleEmitter ();
-			emitterLifeForce.Factory = new Factory<Particle> (FullParticle.Factory);
+			emitterLifeForce.Factory = FullParticle.Factory;
 			emitterLifeForce.Renderer = new ParticleRenderer (FullParticle.Renderer);
 
 			emitterLifeForce.Blend = BlendState.Additive;

@@ -1,7 +1,7 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using com.obmefen.axe;
+using com.dreamwagon.axe;
 using System;
 
 namespace BTZ

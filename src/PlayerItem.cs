@@ -49,7 +49,7 @@ namespace BTZ
         {
             entities = new EntityList();
             emitterItem = new ParticleEmitter();
-            emitterItem.Factory = new Factory<Particle>(FullParticle.Factory);
+            emitterItem.Factory = FullParticle.Factory;
             emitterItem.Renderer = new ParticleRenderer(FullParticle.Renderer);
             emitterItem.Blend = BlendState.Additive;
             emitterItem.Capacity = new Rangei(4);

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework;
-using com.obmefen.axe;
+using com.dreamwagon.axe;
 
 namespace BTZ
 {
@@ -72,7 +72,7 @@ namespace BTZ
 			
 			//////////////////////////BLOOD/////////////////////////////////////
 			emitterBlood = new ParticleEmitter();
-			emitterBlood.Factory = new Factory<Particle>(FullParticle.Factory);
+			emitterBlood.Factory = FullParticle.Factory;
 			emitterBlood.Renderer = new ParticleRenderer(FullParticle.Renderer);
 			emitterBlood.Blend = BlendState.Additive;
 			
@@ -90,7 +90,7 @@ namespace BTZ
 			
 			//////////////////////////CHUNKS/////////////////////////////////////
 			emitterChunks = new ParticleEmitter();
-			emitterChunks.Factory = new Factory<Particle>(FullParticle.Factory);
+			emitterChunks.Factory = FullParticle.Factory;
 			emitterChunks.Renderer = new ParticleRenderer(FullParticle.Renderer);
 			emitterChunks.Blend = BlendState.Additive;
 			
@@ -293,7 +293,7 @@ namespace BTZ
 			base.Reset();
 		}
 		
-		public virtual Enemy Clone()
+		public override Enemy Clone()
 		{
 			Dictionary<int, Animation> newAnimations = new Dictionary<int,Animation>();
 			int anim = 0;

@@ -65,7 +65,7 @@ namespace BTZ {
 			//Init blood emitter
 
 			emitterBlood = new ParticleEmitter();
-			emitterBlood.Factory = new Factory<Particle>(FullParticle.Factory);
+			emitterBlood.Factory = FullParticle.Factory;
 			emitterBlood.Renderer = new ParticleRenderer(FullParticle.Renderer);
 			emitterBlood.Blend = BlendState.Additive;
 			// Capacity 64 with bursts of 8 gives room for eight bursts.
@@ -95,7 +95,7 @@ namespace BTZ {
 
 
 			emitterChunks = new ParticleEmitter();
-			emitterChunks.Factory = new Factory<Particle>(FullParticle.Factory);
+			emitterChunks.Factory = FullParticle.Factory;
 			emitterChunks.Renderer = new ParticleRenderer(FullParticle.Renderer);
 			emitterChunks.Blend = BlendState.Additive;
 			emitterChunks.Capacity = new Rangei(6);

@@ -71,7 +71,7 @@ namespace BTZ
             #region Ether
 
             emitterBlood = new ParticleEmitter();
-            emitterBlood.Factory = new Factory<Particle>(FullParticle.Factory); // The particle type
+            emitterBlood.Factory = FullParticle.Factory; // The particle type
             emitterBlood.Renderer = new ParticleRenderer(FullParticle.Renderer); // The renderer
             emitterBlood.Blend = BlendState.Additive; // What blend mode to use
             // Capacity and burst values are single-value ranges, so every death gives the same
@@ -98,7 +98,7 @@ namespace BTZ
             emitterBlood.AddInfluence(new InfluenceSize(new Vec2f(80.0f), new Vec2f(100.0f)));
 
             emitterChunks = new ParticleEmitter();
-            emitterChunks.Factory = new Factory<Particle>(FullParticle.Factory); // The particle type
+            emitterChunks.Factory = FullParticle.Factory; // The particle type
             emitterChunks.Renderer = new ParticleRenderer(FullParticle.Renderer); // The renderer
             emitterChunks.Blend = BlendState.Additive; // What blend mode to use
             emitterChunks.Capacity = new Rangei(6); // Maximum effect capacity (MIN - MAX) of particles

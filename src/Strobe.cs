@@ -2,7 +2,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using com.dreamwagon.axe;
 using Microsoft.Xna.Framework.Content;
-using SolvoNor;
+using com.dreamwagon.axe;
 
 namespace BTZ {
     /// <summary>
@@ -48,13 +48,13 @@ namespace BTZ {
         public override void DrawToLightMap(SpriteBatch spriteBatch) {
             // The shader parameter is set even when nothing is drawn, so anything else drawn with
             // this effect picks up the last intensity.
-            BathSaltZombies.brightness.Parameters["Intensity"].SetValue(strobeFadeTween.Value);
+            BTZ.brightness.Parameters["Intensity"].SetValue(strobeFadeTween.Value);
             if (!strobeFadeTween.IsComplete()) {
                 // The current batch is ended and restarted with the brightness effect, then
                 // reopened with defaults, so callers must be inside Begin when calling this.
                 spriteBatch.End();
-                spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.AlphaBlend, SamplerState.LinearClamp, DepthStencilState.Default, RasterizerState.CullNone, BathSaltZombies.brightness);
-                spriteBatch.Draw(BathSaltZombies.ambientLight, Vector2.Zero, BathSaltZombies.screenRect, this.color, 0, Vector2.Zero, 1f, SpriteEffects.None, 1);
+                spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.AlphaBlend, SamplerState.LinearClamp, DepthStencilState.Default, RasterizerState.CullNone, BTZ.brightness);
+                spriteBatch.Draw(BTZ.ambientLight, Vector2.Zero, BTZ.screenRect, this.color, 0, Vector2.Zero, 1f, SpriteEffects.None, 1);
                 spriteBatch.End();
                 spriteBatch.Begin();
             }
