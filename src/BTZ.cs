@@ -171,6 +171,7 @@ namespace BTZ
             Content.RootDirectory = "Content";
             //sets to multisampling for smoothing of sprites
             graphics.PreferMultiSampling = true;
+            graphics.PreparingDeviceSettings += (sender, e) => e.GraphicsDeviceInformation.PresentationParameters.MultiSampleCount = 4;
             //initialise savedata
             saveData = SaveScoreHelper.createDummyScores();
         }

@@ -143,6 +143,19 @@ namespace BTZ
     }
 
     /// <summary>
+    /// Gun ids, in the order GunHelper keys the guns; a projectile's Id picks its pool.
+    /// </summary>
+    public enum gunId
+    {
+        machinegun,
+        shotgun,
+        chaingun,
+        particle,
+        fire,
+        grenade
+    }
+
+    /// <summary>
     /// Creates a new T on each call.
     /// </summary>
     public delegate T Factory<T>();

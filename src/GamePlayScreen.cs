@@ -8,6 +8,7 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using com.dreamwagon.axe;
+using MatchType = com.dreamwagon.axe.MatchType;
 using System.Text;
 namespace BTZ
 {

@@ -1,4 +1,5 @@
 using System;using System.Collections.Generic;
+using com.dreamwagon.axe;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 namespace BTZ {
