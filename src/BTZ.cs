@@ -174,6 +174,7 @@ namespace BTZ
             graphics.PreparingDeviceSettings += (sender, e) => e.GraphicsDeviceInformation.PresentationParameters.MultiSampleCount = 4;
             //initialise savedata
             saveData = SaveScoreHelper.createDummyScores();
+            Components.Add(new KeyboardGamePad(this));
         }
 
         /// <summary>
