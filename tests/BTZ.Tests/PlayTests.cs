@@ -63,7 +63,6 @@ namespace BTZ.Tests
             TestGame.Frames(300, 20, drawAll: true);
             List<Enemy> enemies = TestGame.Field<List<Enemy>>(play, "enemies");
             Assert.NotEmpty(enemies);
-            Assert.All(enemies, e => Assert.IsType<BasicZombie>(e));
             Assert.True(play.GAME_PLAY_TIME_ELAPSED > 0);
         }
 

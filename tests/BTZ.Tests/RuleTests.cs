@@ -177,6 +177,7 @@ namespace BTZ.Tests
         [Fact]
         public void CameraZoomsOutAtTheEdgeAndBackInAfterTheWait()
         {
+            TestGame.NewMainMenu();
             Player player = OnePlayer();
             GamePlayScreen.PAUSED = false;
             BTZ._SCALE = 1f;
