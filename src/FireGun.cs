@@ -2,7 +2,6 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using com.dreamwagon.axe;
-using com.dreamwagon.axe;
 
 namespace BTZ {
     /// <summary>

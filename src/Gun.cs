@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using com.dreamwagon.axe;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using com.dreamwagon.axe;
 
 namespace BTZ
 {

@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Content;
 using com.dreamwagon.axe;
-using com.dreamwagon.axe;
 using Microsoft.Xna.Framework.Input;
 
 namespace BTZ {

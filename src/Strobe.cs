@@ -2,7 +2,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using com.dreamwagon.axe;
 using Microsoft.Xna.Framework.Content;
-using com.dreamwagon.axe;
 
 namespace BTZ {
     /// <summary>
