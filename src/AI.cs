@@ -90,7 +90,7 @@ namespace BTZ
 
             // The sprite rotation is only updated once the angle has changed by more than 0.15
             // rad, which cuts jitter.
-            if (Math.Abs(Math.Abs(controlRotation) - Math.Abs(lastRotation)) > .15)
+            if (Math.Abs(MathHelper.WrapAngle(controlRotation - lastRotation)) > .15)
             {
               enemyRef.Rotation = controlRotation;
               lastRotation = controlRotation;

@@ -605,12 +605,13 @@ namespace BTZ
                             if (_SCALE > _MIN_SCALE)
                             {
                                 _SCALE_TRANS_DOWN = true;
+                                _SCALE_TRANS_UP = false;
                                 _SCALE_WAIT_COUNTER = 0;
                             }
                         }
                         if (inSafeBounds)
                         {
-                            if ((_SCALE < _MAX_SCALE) && counterReached)
+                            if ((_SCALE < _MAX_SCALE) && counterReached && !_SCALE_TRANS_DOWN)
                             {
                                 _SCALE_TRANS_UP = true;
                                 _SCALE_WAIT_COUNTER = 0;

@@ -45,6 +45,7 @@ namespace BTZ {
         /// </summary>
         Tween textChangeTriggerTween = new Tween(0f, 8f, 0f);
         Tween demoCheckTween = new Tween(0, 0f, 1f);
+        SpriteBatch spriteBatch;
         #endregion
         #region Constructor
         public DemoModeComponent(Game game)
@@ -61,6 +62,7 @@ namespace BTZ {
         #region LoadContent
         protected override void LoadContent() {
             ContentManager Content = Game.Content;
+            spriteBatch = new SpriteBatch(GraphicsDevice);
         }
         #endregion
 
@@ -148,8 +150,6 @@ namespace BTZ {
         public override void Draw(GameTime gameTime) {
             if (GamePlayScreen.isDemoMode) {
                 if (demoTextShowDelay.IsComplete()) {
-                    // A new SpriteBatch is created on every draw while the banner shows.
-                    SpriteBatch spriteBatch = new SpriteBatch(GraphicsDevice);
                     spriteBatch.Begin(SpriteSortMode.FrontToBack, BlendState.NonPremultiplied);
 
                     // Outline is drawn first so the coloured text sits on top.

@@ -96,6 +96,7 @@ namespace BTZ
 		{
 			AIParams = AIHelper.CreateDefaultAIParams();
 			this.animations = animations;
+			this.origin = origin;
 			defaultBehavior = new SeparationBehavior(this);
 			bloodLustBehavior = new BloodLustBehavior(this);
 		}

@@ -328,11 +328,11 @@ namespace BTZ
         {
             Dictionary<int, Animation> anim = new Dictionary<int, Animation>();
             int j = 0;
-            // j is never incremented, so every copy is added under key 0.
             foreach (Animation source in new List<Animation>(this.animations.Values))
             {
                 Animation copy = new Animation(source.AnimationTexture, source.ClipRectangle, source.Origin, source.FrameList, 0);
                 anim.Add(j, copy);
+                j++;
             }
             // Animation copies start at frame 0. The speeds are copied after construction because
             // the constructor sets its own.

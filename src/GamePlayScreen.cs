@@ -122,8 +122,12 @@ namespace BTZ
             }
         }
         #endregion
+        BlendState lightingState;
         public override void LoadContent()
         {
+            lightingState = new BlendState();
+            lightingState.ColorSourceBlend = Blend.DestinationColor;
+            lightingState.ColorDestinationBlend = Blend.SourceColor;
         }
         public void pauseGame()
         {
@@ -399,9 +403,6 @@ namespace BTZ
             spriteBatch.End();
 #endregion
             BTZ.getInstance().GraphicsDevice.SetRenderTarget(null);
-            BlendState lightingState = new BlendState();
-            lightingState.ColorSourceBlend = Blend.DestinationColor;
-            lightingState.ColorDestinationBlend = Blend.SourceColor;
 #region draw the world and objects
             spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied, SamplerState.LinearWrap, DepthStencilState.Default, RasterizerState.CullNone);
             BTZ.getInstance().GraphicsDevice.Clear(Color.Black);

@@ -60,13 +60,12 @@ namespace BTZ {
 
                 Fonts.DrawTextOutline(spriteBatch, Fonts.Fixedsys18, sr.ScoreStr, sr.ScorePosition, Color.Black, 1f, 4f);
                 spriteBatch.DrawString(Fonts.Fixedsys18, sr.ScoreStr, sr.ScorePosition, Color.White);
-
-                // The Ok label and button are drawn once for each score row at the same spot, so
-                // they show once only when there is at least one score.
-                spriteBatch.DrawString(Fonts.Fixedsys18, "Ok", okTxtPosition, Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 1f);
-
-                spriteBatch.Draw(MainMenuScreen.AButton, okBtnPosition, null, Color.White, 0f, Vector2.Zero, 0.7f, SpriteEffects.None, 1f);
             }
+
+            // The Ok label and button show even when there are no scores.
+            spriteBatch.DrawString(Fonts.Fixedsys18, "Ok", okTxtPosition, Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 1f);
+
+            spriteBatch.Draw(MainMenuScreen.AButton, okBtnPosition, null, Color.White, 0f, Vector2.Zero, 0.7f, SpriteEffects.None, 1f);
 
             spriteBatch.End();
         }

@@ -213,11 +213,10 @@ namespace BTZ {
         public override Enemy Clone() {
             Dictionary<int,Animation> anim = new Dictionary<int, Animation>();
             int count = 0;
-            // count is never incremented, so every copy is added under key 0 and a second
-            // animation would make Add throw on the duplicate key.
             foreach (Animation a in new List<Animation>(animations.Values)) {
                 Animation newA = new Animation(a.AnimationTexture, a.ClipRectangle, a.Origin, a.FrameList);
                 anim.Add(count, newA);
+                count++;
             }
             // The constructor draws new speeds, so the source's speeds are copied back over them
             // here.

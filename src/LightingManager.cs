@@ -24,7 +24,7 @@ namespace BTZ
         List<LightTrigger> lightingToRemove = new List<LightTrigger>();
         /// <summary>
         /// One shared strobe instance. Every strobe config sets the rate on this same object, so a
-        /// new rate also applies to a strobe already in clubLights.
+        /// new rate also applies to a strobe already in clubLights, which holds it once.
         /// </summary>
         Strobe strobe = new Strobe();
         CanRig canRig = new CanRig();
@@ -76,8 +76,9 @@ namespace BTZ
             lightingTriggers.Add(new LightTrigger(1000f * 79.04f, LightingConfigType.AddDiagonalBoxSkyBlue));
             lightingTriggers.Add(new LightTrigger(1000f * 79.54f, LightingConfigType.AddShortFastStrobe));
             lightingTriggers.Add(new LightTrigger(1000f * 80.0f, LightingConfigType.SlowStrobe_AllLasers));
-            // Its time passed long before the neighbouring entries, so it fires on the frame right
-            // after the first 71.14 s entry, while the 74.04 s entry is not yet due.
+            // Its time passed long before the neighbouring entries, so it fires two frames after the
+            // first 71.14 s entry, while the 74.04 s entry is not yet due; the sweep is lit by then,
+            // so it adds nothing.
             lightingTriggers.Add(new LightTrigger(1000f * 71.14f, LightingConfigType.AddSweepLeftRightBioRed));
             lightingTriggers.Add(new LightTrigger(1000f * 80.1f, LightingConfigType.AddFadingCans));
             lightingTriggers.Add(new LightTrigger(1000f * 83.04f, LightingConfigType.AddDiagonalBoxSkyBlue));
@@ -365,7 +366,8 @@ namespace BTZ
                 // Does not clear, so the strobe plays over whatever is already lit.
                 case LightingConfigType.AddMedFastStrobe:
                     strobe.SetStrobeRate(.05f);
-                    clubLights.Add(strobe as Light);
+                    if (!clubLights.Contains(strobe))
+                        clubLights.Add(strobe as Light);
                     break;
                 // Appends the four corner cans; repeating this config appends them again.
                 case LightingConfigType.AddFadingCans:
@@ -377,7 +379,8 @@ namespace BTZ
                     break;
                 case LightingConfigType.AddShortFastStrobe:
                     strobe.SetStrobeRate(.5f);
-                    clubLights.Add(strobe as Light);
+                    if (!clubLights.Contains(strobe))
+                        clubLights.Add(strobe as Light);
                     break;
                 case LightingConfigType.DiscoBallSlow:
                     clubLights.Clear();
@@ -411,7 +414,8 @@ namespace BTZ
                     sweepRig.SweepLeftRight.Texture = BTZ.bioLight;
                     sweepRig.SweepLeftRight.Color = Color.Red;
 
-                    clubLights.Add(sweepRig.SweepLeftRight as Light);
+                    if (!clubLights.Contains(sweepRig.SweepLeftRight))
+                        clubLights.Add(sweepRig.SweepLeftRight as Light);
                     break;
                 case LightingConfigType.AddSweepRightLeftBioRed:
                     sweepRig.SweepRightLeft.Texture = BTZ.bioLight;
@@ -433,7 +437,8 @@ namespace BTZ
                     tmpSweeps = sweepRig.Sweep4Diagonal(LightShapes.Box, Color.PowderBlue, 1.2f, 2.4f);
                     for (int i = 0; i < tmpSweeps.Count; i++)
                     {
-                        clubLights.Add(tmpSweeps[i] as Light);
+                        if (!clubLights.Contains(tmpSweeps[i]))
+                            clubLights.Add(tmpSweeps[i] as Light);
                     }
                     break;
 
@@ -459,18 +464,16 @@ namespace BTZ
                     }
                     break;
                 case LightingConfigType.Add3RandomPulseRings:
-                    // Count 20 despite the "3" in the config name; the arguments shown here are
-                    // what take effect.
+                case LightingConfigType.Add20RandomPulseRings:
+                    // Count 20 despite the "3" in the first config name; the arguments shown here
+                    // are what take effect.
                     tmpPulses = canRig.getRandomPulseLights(LightShapes.Ring, 20, 2f, false);
                     for (int i = 0; i < tmpPulses.Count; i++)
                     {
                         clubLights.Add(tmpPulses[i] as Light);
                     }
                     break;
-                case LightingConfigType.Add20RandomPulseRings:
-                    // Named for 20 rings but requests 32 with the final flag true. The
-                    // Add32RandomPulseRingsSlow config has no case and falls to default, which
-                    // clears the scene.
+                case LightingConfigType.Add32RandomPulseRingsSlow:
                     tmpPulses = canRig.getRandomPulseLights(LightShapes.Ring, 32, 3f, true);
                     for (int i = 0; i < tmpPulses.Count; i++)
                     {
@@ -478,16 +481,14 @@ namespace BTZ
                     }
                     break;
                 case LightingConfigType.Add3RandomPulseRingsFastTriangle:
-                    // The "Triangle" config asks for Ring shapes, while Add3RandomPulseRingsFast
-                    // below asks for Triangle.
-                    tmpPulses = canRig.getRandomPulseLights(LightShapes.Ring, 3, .7f, false);
+                    tmpPulses = canRig.getRandomPulseLights(LightShapes.Triangle, 3, .7f, false);
                     for (int i = 0; i < tmpPulses.Count; i++)
                     {
                         clubLights.Add(tmpPulses[i] as Light);
                     }
                     break;
                 case LightingConfigType.Add3RandomPulseRingsFast:
-				  	tmpPulses = canRig.getRandomPulseLights(LightShapes.Triangle, 3, .7f, false);
+				  	tmpPulses = canRig.getRandomPulseLights(LightShapes.Ring, 3, .7f, false);
                     for (int i = 0; i < tmpPulses.Count; i++)
                     {
                         clubLights.Add(tmpPulses[i] as Light);
@@ -512,8 +513,7 @@ namespace BTZ
                 case LightingConfigType.ClearAll:
                     clubLights.Clear();
                     break;
-                // Any config without its own case, e.g. Add32RandomPulseRingsSlow, clears the
-                // scene.
+                // Any config without its own case clears the scene.
                 default:
                     clubLights.Clear();
                     break;

@@ -43,9 +43,10 @@ namespace BTZ {
                     if (Ok != null) {
                         Ok(null, null);
                     }
-                    // Inside the loop, so if several players press in one frame Ok fires once per
-                    // player.
+                    // The first player's press closes it, so Ok fires once even if several players
+                    // press in one frame.
                     ExitScreen();
+                    break;
                 }
             }
         }

@@ -119,8 +119,7 @@ namespace BTZ
         {
             // dt is in milliseconds, so Velocity, Acceleration and RotationSpeed are per
             // millisecond. For example, a velocity of 0.5 over a 16 ms frame moves 8 units.
-            // Milliseconds is only the 0-999 component of the span.
-            float dt = (float)gameTime.ElapsedGameTime.Milliseconds;
+            float dt = (float)gameTime.ElapsedGameTime.TotalMilliseconds;
             Update(dt);
         }
 

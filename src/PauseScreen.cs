@@ -196,7 +196,8 @@ namespace BTZ
 
         /// <summary>
         /// Handles the menu input of every connected, playing gamepad. Up/down toggles between RESUME and QUIT, OK/Start
-        /// confirms the selection (QUIT first asks for confirmation), and Back/B resumes the game.
+        /// confirms the selection (QUIT first asks for confirmation), and Back/B resumes the game, or
+        /// on the confirmation goes back to QUIT.
         /// </summary>
         public void HandleMenuInput()
         {
@@ -208,8 +209,8 @@ namespace BTZ
                     continue;
 
                 // This is checked before every other branch, so Back or B on a playing pad starts
-                // the resume slide from any menu state, including the confirmation.
-                if (InputManagerMulti.IsActionTriggered(InputManagerMulti.Action.Back, i) || InputManagerMulti.IsGamePadBTriggered(i))
+                // the resume slide from any menu state but the confirmation, where B goes back.
+                if ((InputManagerMulti.IsActionTriggered(InputManagerMulti.Action.Back, i) || InputManagerMulti.IsGamePadBTriggered(i)) && pauseState != PauseMenuState.QuitAreYouSure)
                 {
                     // With no Resume subscriber, the press is ignored and the menu stays open.
                     if (Resume != null)
@@ -263,6 +264,9 @@ namespace BTZ
                         // Odd counts select Quit and even counts select Resume. For example, three
                         // presses give 3 % 2 = 1, which is Quit.
                         pauseState = (PauseMenuState)((int)(selectCounter % 2));
+                        // The Up and Down keys belong to no pad, so one press moves once, not once
+                        // per playing pad.
+                        break;
                     }
                 }
             }

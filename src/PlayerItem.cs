@@ -142,9 +142,7 @@ namespace BTZ
 
         public void Update(GameTime gameTime)
         {
-            // Milliseconds holds only the 0 to 999 part, so a frame of one second or more adds too
-            // little.
-            elapsedTime += gameTime.ElapsedGameTime.Milliseconds;
+            elapsedTime += (float)gameTime.ElapsedGameTime.TotalMilliseconds;
             if (elapsedTime > Duration) {
                 expiring = true;
             }
@@ -155,7 +153,7 @@ namespace BTZ
                 scaleTween.Update(gameTime);
                 drawColor.A = (byte)fadeTween.Value;
                 //AXE
-                float elapsed = ((float)(gameTime.ElapsedGameTime.Milliseconds * 0.001f));
+                float elapsed = ((float)(gameTime.ElapsedGameTime.TotalMilliseconds * 0.001f));
                 entities.Update(elapsed);
             }
             

@@ -101,10 +101,9 @@ namespace BTZ
         {
             alphaTween.Reset();
             stringBuilder.Length = 0;
-            // After this the marker draws the caller's StringBuilder itself. Changes the caller
-            // makes to it later show up on screen, and the cleared internal buffer is no longer
-            // used by this instance.
-            stringBuilder = score;
+            // The text is copied, so a later Init of this pooled marker leaves the caller's
+            // StringBuilder alone.
+            stringBuilder.Append(score);
 
             float newPosX = position.X + (SCORE_MARKER_DISTANCE * (float)Math.Cos(angle));
             float newPosY = position.Y + (SCORE_MARKER_DISTANCE * (float)Math.Sin(angle));

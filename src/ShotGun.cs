@@ -60,9 +60,9 @@ namespace BTZ
             muzzleBlastTween.End = 128;
             muzzleBlastTween.Reset();
 
-            // The bound calls rnd.Next again on every pass, so the pellet count is not a uniform 7
-            // to 16 and comes out lower.
-            for (int i = 0; i < rnd.Next(7,17); i++)
+            // The pellet count is rolled once, a uniform 7 to 16.
+            int pellets = rnd.Next(7,17);
+            for (int i = 0; i < pellets; i++)
             {
                 Projectile temp = player.ProjectilePool[Id].alloc();
                 temp.Id = 1;

@@ -99,10 +99,11 @@ namespace BTZ
                     break;
 
                 case SavingState.ReadyToOpenStorageContainer:
-                    // With no connected device this state never advances; a new
-                    // CreateStorageRequest is needed to show the selector again.
+                    // With no device (the selector was cancelled) or a disconnected one the request
+                    // ends; a new CreateStorageRequest shows the selector again.
                     if (storageDevice == null || !storageDevice.IsConnected)
                     {
+                        savingState = SavingState.NotSaving;
                     } else {
                         asyncResult = storageDevice.BeginOpenContainer(containerName, null, null);
                         savingState = SavingState.OpeningStorageContainer;
@@ -130,9 +131,6 @@ namespace BTZ
                         {
                             if (operation == StorageOperation.Save)
                             {
-                                // The old file is deleted first because CreateFile on an existing
-                                // name is not relied on to overwrite it.
-                                DeleteExisting();
                                 Save();
                             }
                             else if (operation == StorageOperation.LoadOrCreate)
@@ -174,12 +172,19 @@ namespace BTZ
             }
         }
 
+        /// <summary>
+        /// Serializes into memory first, so a failure leaves the old file in place. The old file
+        /// is then deleted because CreateFile on an existing name is not relied on to overwrite it.
+        /// </summary>
         private void Save()
         {
+            MemoryStream data = new MemoryStream();
+            XmlSerializer serializer = new XmlSerializer(typeof(SaveData));
+            serializer.Serialize(data, BTZ.saveData);
+            DeleteExisting();
             using (Stream file = storageContainer.CreateFile(filename))
             {
-                XmlSerializer serializer = new XmlSerializer(typeof(SaveData));
-                serializer.Serialize(file, BTZ.saveData);
+                data.WriteTo(file);
             }
             savingState = SavingState.NotSaving;
         }

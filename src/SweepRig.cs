@@ -149,14 +149,14 @@ namespace BTZ
 
         public SweepLight SweepRightStar()
         {
-            SweepLeft.Texture = BTZ.starLight;
+            SweepRight.Texture = BTZ.starLight;
             SweepRight.Texture = BTZ.starLight;
             return SweepRight;
         }
 
         public SweepLight SweepLeftRightStar()
         {
-            SweepLeft.Texture = BTZ.starLight;
+            SweepLeftRight.Texture = BTZ.starLight;
             SweepLeftRight.Texture = BTZ.starLight;
             return SweepLeftRight;
         }

@@ -89,9 +89,9 @@ namespace BTZ
             {
                 for (int k = 0; k < spawners[i].SpawnCount; k++)
                 {
-                    // The cap checks the live enemies count, not what is already queued, so a
-                    // single wave can queue more than MAX_ZOMBIES.
-                    if (enemies.Count < MAX_ZOMBIES)
+                    // The cap counts the live enemies and those already queued, so a wave never
+                    // brings more than MAX_ZOMBIES on screen.
+                    if (enemies.Count + enemiesToSpawn.Count < MAX_ZOMBIES)
                     {
                         enemiesToSpawn.Add(ZombiePool[spawners[i].EnemyType].alloc());
                     }

@@ -123,6 +123,14 @@ namespace BTZ.Tests
             GamePlayScreen play = StartGame();
             Assert.True(GamePlayScreen.isDemoMode);
 
+            // The banner and the world draw every frame with no new graphics resources.
+            DemoModeComponent.demoTextShowDelay.Update(new GameTime(TimeSpan.Zero, TimeSpan.FromSeconds(50)));
+            ICollection<WeakReference> resources = TestGame.Field<ICollection<WeakReference>>(TestGame.Game.GraphicsDevice, "_resources");
+            TestGame.Frames(1);
+            int count = resources.Count;
+            TestGame.Frames(10, drawAll: true);
+            Assert.True(resources.Count <= count);
+
             TestGame.Press(Buttons.RightShoulder);
             Assert.NotNull(TestGame.Top<OkScreen>());
             Assert.True(GamePlayScreen.DIALOG_VISIBLE);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using com.dreamwagon.axe;
@@ -172,6 +173,13 @@ namespace BTZ.Tests
                 lost.Update(Step(999));
             }
             Assert.Same(lost.bloodLustBehavior, lost.Behavior);
+
+            // A pooled marker that showed a caller's text leaves that text alone when reused.
+            StringBuilder speed = new StringBuilder("+4 Speed");
+            ScoreMarker marker = new ScoreMarker();
+            marker.Init(speed, 0f);
+            marker.Init(120);
+            Assert.Equal("+4 Speed", speed.ToString());
         }
 
         [Fact]
@@ -198,6 +206,18 @@ namespace BTZ.Tests
                 Assert.Equal(zoomedOut, BTZ._SCALE);
                 TestGame.Frames(30, 100);
                 Assert.True(BTZ._SCALE > zoomedOut);
+
+                // After the wait, one player between the two rectangles and one inside: the
+                // camera zooms out rather than standing still.
+                Player other = BTZ.loadedPlayers[1];
+                BTZ.localPlayers.Add(other);
+                BTZ._SCALE = 0.8f;
+                BTZ._SCALE_TRANS_UP = BTZ._SCALE_TRANS_DOWN = false;
+                BTZ._SCALE_WAIT_COUNTER = 8000;
+                player.Position = new Vector2(1000, 562);
+                other.Position = new Vector2(575, 562);
+                TestGame.Frames(10, 100);
+                Assert.True(BTZ._SCALE < 0.79f);
             }
             finally
             {
@@ -205,6 +225,23 @@ namespace BTZ.Tests
                 BTZ._SCALE_TRANS_UP = BTZ._SCALE_TRANS_DOWN = false;
                 BTZ.localPlayers.Clear();
             }
+        }
+
+        [Fact]
+        public void LightShowKeepsItsStrobeUnderTheSlowRings()
+        {
+            BTZ g = TestGame.Game;
+            LightingManager lights = new LightingManager();
+            List<Light> lit = TestGame.Field<List<Light>>(lights, "clubLights");
+            // One due trigger fires per Update, so the timeline before 430 s drains first.
+            for (int i = 0; i < 200; i++)
+            {
+                lights.Update(Step(16), 429900);
+            }
+            lights.Update(Step(16), 430050);
+            lights.Update(Step(16), 430150);
+            Assert.Contains(TestGame.Field<Strobe>(lights, "strobe"), lit);
+            Assert.Equal(33, lit.Count);
         }
 
         [Fact]
@@ -249,6 +286,7 @@ namespace BTZ.Tests
                 Assert.NotEqual(typeof(Enemy), clone.GetType());
                 Assert.Equal(template.Id, clone.Id);
                 Assert.Same(template.Light, clone.Light);
+                Assert.Equal(template.Animations[0].Origin, clone.Origin);
 
                 Rectangle frame = template.Animations[0].ClipRectangle;
                 clone.Animations[0].Update(Step(250));
@@ -257,6 +295,12 @@ namespace BTZ.Tests
                 Assert.NotEqual(frame, clone.Animations[0].ClipRectangle);
                 Assert.NotEqual(clone.Position, template.Position);
             }
+
+            // An enemy with two animations clones both.
+            Animation walk = BTZ.loadedEnemies[1].Animations[0];
+            Dictionary<int, Animation> two = new Dictionary<int, Animation> { { 0, walk }, { 1, walk } };
+            Assert.Equal(2, new LargeZombie(two, Vector2.Zero, 1).Clone().Animations.Count);
+            Assert.Equal(2, new FootballBoss(two, Vector2.Zero, 17).Clone().Animations.Count);
         }
 
         [Fact]
