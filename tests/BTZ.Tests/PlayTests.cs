@@ -172,7 +172,8 @@ namespace BTZ.Tests
             TestGame.Frames(40);
             TestGame.Press(Buttons.B);
             TestGame.Frames(40);
-            Assert.Equal(SoundState.Playing, songs[0].Effect.State);
+            // The placeholder song is 0.2 s long, so once resumed it may already have ended.
+            Assert.NotEqual(SoundState.Paused, songs[0].Effect.State);
         }
     }
 }
