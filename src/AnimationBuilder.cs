@@ -331,9 +331,9 @@ namespace BTZ
             Dictionary<int, Animation> animations = new Dictionary<int, Animation>();
             animations.Add(0, moveAnimation);
 
-            SkeletonBoss boss1 = new SkeletonBoss(animations, origin, 15);
+            SkeletonBoss boss = new SkeletonBoss(animations, origin, 15);
 
-            return boss1;
+            return boss;
         }
 
         public static RaveBoss buildRaveBoss(ContentManager content)
@@ -356,9 +356,9 @@ namespace BTZ
             Dictionary<int, Animation> animations = new Dictionary<int, Animation>();
             animations.Add(0, moveAnimation);
 
-            RaveBoss boss1 = new RaveBoss(animations, origin, 16);
+            RaveBoss boss = new RaveBoss(animations, origin, 16);
 
-            return boss1;
+            return boss;
         }
 
 
@@ -382,9 +382,9 @@ namespace BTZ
             Dictionary<int, Animation> animations = new Dictionary<int, Animation>();
             animations.Add(0, moveAnimation);
 
-            FootballBoss boss1 = new FootballBoss(animations, origin, 17);
+            FootballBoss boss = new FootballBoss(animations, origin, 17);
 
-            return boss1;
+            return boss;
         }
 
         public static EvilBoss buildEvilBoss(ContentManager content)
@@ -407,9 +407,9 @@ namespace BTZ
             Dictionary<int, Animation> animations = new Dictionary<int, Animation>();
             animations.Add(0, moveAnimation);
 
-            EvilBoss boss1 = new EvilBoss(animations, origin, 18);
+            EvilBoss boss = new EvilBoss(animations, origin, 18);
 
-            return boss1;
+            return boss;
         }
     }
 }

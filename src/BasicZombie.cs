@@ -245,17 +245,17 @@ namespace BTZ
         /// </summary>
         public override Enemy Clone()
         {
-            Dictionary<int, Animation> a = new Dictionary<int, Animation>();
+            Dictionary<int, Animation> newAnimations = new Dictionary<int, Animation>();
             int index = 0;
             foreach(Animation reference in new List<Animation>(animations.Values))
             {
                 Animation animation = new Animation(reference.AnimationTexture,reference.ClipRectangle,reference.Origin,reference.FrameList,0);
-                a.Add(index, animation);
+                newAnimations.Add(index, animation);
                 index++;
             }
             // Speeds are copied over so the clone keeps this zombie's speeds rather than rolling
             // new ones.
-            return new BasicZombie(a,Origin,Id) {Light = this.Light, LightOrigin = this.LightOrigin, 
+            return new BasicZombie(newAnimations,Origin,Id) {Light = this.Light, LightOrigin = this.LightOrigin, 
                 MoveSpeedX = this.MoveSpeedX, MoveSpeedY = this.MoveSpeedY};
         }
     }

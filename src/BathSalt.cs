@@ -194,7 +194,7 @@ namespace BTZ
             int extraScore = rnd.Next(minScore, maxScore);
 
             player.Score += extraScore;
-            player.ScoreDrawTeen.Reset();
+            player.ScoreDrawTween.Reset();
             ScoreMarker scoreMarker = player.scoreMarkerPool.alloc();
             scoreMarker.position.X = Position.X;
             // hitRect only holds values after HitRect has been read; it is in screen scale while

@@ -248,8 +248,8 @@ namespace BTZ
 
                 // Scales the 40 px bar by remaining health, e.g. 6000 of 12000 gives 20. A width
                 // between 0 and 1 is raised to 1, so a nearly dead boss still shows a sliver.
-                float temp = (lifeBarWidth * Health) / MaxHealth;
-                int width = (int)((temp < 1 && temp > 0) ? 1 : temp);
+                float scaledWidth = (lifeBarWidth * Health) / MaxHealth;
+                int width = (int)((scaledWidth < 1 && scaledWidth > 0) ? 1 : scaledWidth);
                 // The bar is moved right by the lost width, so it shrinks from the left and keeps
                 // its right edge fixed. E.g. width 20 gives crop 20 and an X offset of (-35 + 20)
                 // * _SCALE.

@@ -223,12 +223,12 @@ namespace BTZ
             AudioManager.Play(ether, 1, 4);
 
             // on death, throw off etherins. Pieces of zombie ether etc. w/e
-            float screenX = this.Position.X;
-            float screenY = this.Position.Y;
+            float x = this.Position.X;
+            float y = this.Position.Y;
 
             // A range with one value puts every particle origin at the zombie's world position.
-            emitterBlood.Offset = new Range<Vector2>(new Vec2f(screenX, screenY)); // no offset range
-            emitterChunks.Offset = new Range<Vector2>(new Vec2f(screenX, screenY)); // no offset range
+            emitterBlood.Offset = new Range<Vector2>(new Vec2f(x, y)); // no offset range
+            emitterChunks.Offset = new Range<Vector2>(new Vec2f(x, y)); // no offset range
 
             entities.Add(emitterBlood.Create());
             entities.Add(emitterChunks.Create());

@@ -130,7 +130,7 @@ namespace BTZ {
             return pulseLights;
         }
 
-        public CanLight[] getZigSagPulseLights() {
+        public CanLight[] getZigZagPulseLights() {
             return zigZagPulseLights;
         }
 

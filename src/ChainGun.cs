@@ -55,16 +55,16 @@ namespace BTZ
             // switches.
             AmmoCount--;
 
-            Projectile temp = player.ProjectilePool[Id].alloc();
-            temp.Id = 2;
+            Projectile projectile = player.ProjectilePool[Id].alloc();
+            projectile.Id = (int)gunId.chaingun;
             // Speed comes from player.CurrentGun rather than from this gun, so it only matches
             // this gun's Velocity while this gun is the one selected.
-            temp.Velocity.X = player.CurrentGun.Velocity.X * (float)Math.Cos(player.Rotation + MathHelper.PiOver2);
-            temp.Velocity.Y = player.CurrentGun.Velocity.Y * (float)Math.Sin(player.Rotation + MathHelper.PiOver2);
-            temp.ParticleTexture = BTZ.chainBullet;
+            projectile.Velocity.X = player.CurrentGun.Velocity.X * (float)Math.Cos(player.Rotation + MathHelper.PiOver2);
+            projectile.Velocity.Y = player.CurrentGun.Velocity.Y * (float)Math.Sin(player.Rotation + MathHelper.PiOver2);
+            projectile.ParticleTexture = BTZ.chainBullet;
             // Unlike the shotgun, it reuses the rectangle sized from the bullet texture.
-            temp.Initialize(GunMuzzlePosition, Vector2.Zero, 3000.0f, 1.0f, 0f, player.Rotation, projectileDrawRect);
-            player.ProjectileList.Add(temp);
+            projectile.Initialize(GunMuzzlePosition, Vector2.Zero, 3000.0f, 1.0f, 0f, player.Rotation, projectileDrawRect);
+            player.ProjectileList.Add(projectile);
 
             AudioManager.Play(BathSaltZombiesAudio.ChainShot, 2);
             // Fires without spread, unlike the shotgun.

@@ -352,7 +352,7 @@ namespace BTZ
 			{
 				hitDelayTween.Reset();
 				health -= p.Damage;
-				player.ScoreDrawTeen.Reset();
+				player.ScoreDrawTween.Reset();
 
 				// Counts markers awaiting removal too, keeping allocation under the pool size.
 				if (scoreMarkers.Count + scoreMarkersToRemove.Count < (128-14))

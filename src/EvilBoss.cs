@@ -314,12 +314,12 @@ namespace BTZ {
                 // 20 of 40 pixels.
                 float val = (lifeBarWidth * Health) / MaxHealth;
                 // Any positive health under one pixel still shows a 1-pixel sliver.
-                int helper = (int)((val < 1 && val > 0) ? 1 : val);
-                int dif = lifeBarWidth - helper;
+                int width = (int)((val < 1 && val > 0) ? 1 : val);
+                int dif = lifeBarWidth - width;
                 // Shifting X by the lost width keeps the bar's right edge fixed as it shrinks.
                 lifeSourceRect.X = (int)(ScreenPosition.X + (lifeSourceBarOffset.X + dif)*BTZ._SCALE);
                 lifeSourceRect.Y = (int)(ScreenPosition.Y + lifeSourceBarOffset.Y*BTZ._SCALE);
-                lifeSourceRect.Width = helper;
+                lifeSourceRect.Width = width;
 
                 spriteBatch.Draw(BTZ.lifeTexture, lifeSourceRect, Color.White);
             }

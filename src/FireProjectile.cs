@@ -32,12 +32,12 @@ namespace BTZ
         {
             // Velocity and acceleration are per millisecond here, so the shot moves with frame
             // time rather than frame count.
-            float elapsedSpeed = gameTime.ElapsedGameTime.Milliseconds;
-            Velocity += Acceleration * elapsedSpeed;
-            Position += Velocity * elapsedSpeed;
+            float elapsed = gameTime.ElapsedGameTime.Milliseconds;
+            Velocity += Acceleration * elapsed;
+            Position += Velocity * elapsed;
             // Rotation is per frame, so spin speed depends on frame rate.
             Rotation += RotationSpeed;
-            TimeSinceStart += elapsedSpeed;
+            TimeSinceStart += elapsed;
             opacityTween.Update(gameTime);
             // The tween stays between 220 and 10, so the cast to byte never wraps.
             white.A = (byte)opacityTween.Value;

@@ -142,9 +142,9 @@ namespace BTZ
                 emitterChunks.AddInitializer(new InitializeAngleVelocity(0.8f, 3.8f));
                 emitterChunks.AddInfluence(new InfluenceAlpha(1f, 0.0f));
 
-                Vec2f minBlood = new Vec2f(10, 10);
-                Vec2f maxBlood = new Vec2f(20, 20);
-                emitterChunks.AddInfluence(new InfluenceSize(minBlood, maxBlood));
+                Vec2f minChunks = new Vec2f(10, 10);
+                Vec2f maxChunks = new Vec2f(20, 20);
+                emitterChunks.AddInfluence(new InfluenceSize(minChunks, maxChunks));
             }
         }
 

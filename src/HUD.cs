@@ -130,7 +130,7 @@ namespace BTZ
 
                 // While the score tween runs, the score uses the cycling colour and a slightly
                 // larger scale so it flashes.
-                if(BTZ.localPlayers[i].ScoreDrawTeen.IsComplete())  
+                if(BTZ.localPlayers[i].ScoreDrawTween.IsComplete())  
                 {
                     spriteBatch.DrawString(Fonts.Fixedsys18, scoreBuilders[i],
                         scorePositions[i], Color.White, 0f, Vector2.Zero, 0.8f, SpriteEffects.None, 1f);

@@ -22,7 +22,7 @@ namespace BTZ {
 		/// Used directly as an index into the four-entry arrays below. Unlike SpawnHelper, a player
 		/// count outside 1 to 4 throws IndexOutOfRangeException on the first Drop.
 		/// </summary>
-		private int playerIndex;
+		private int playerCountIndex;
 		private int dropCount;
 
 		/// <summary>
@@ -35,7 +35,7 @@ namespace BTZ {
 		private float TIME_AMMO_COUNTER = 0;
 
 		/// <summary>
-		/// One entry per player count, indexed by playerIndex.
+		/// One entry per player count, indexed by playerCountIndex.
 		/// </summary>
 		private axe.Rangei[] itemRateRanges = new axe.Rangei[ 4 ];
 
@@ -51,7 +51,7 @@ namespace BTZ {
 		private static Random rnd = new Random();
 
 		public ItemVending( int playerCount ) {
-			playerIndex = playerCount - 1;
+			playerCountIndex = playerCount - 1;
 			itemRateRanges[ 0 ] = new axe.Rangei( 1, 3 );
 			itemRateRanges[ 1 ] = new axe.Rangei( 1, 3 );
 			// Random.Next excludes Max, so drops per batch are 1–2 for one or two players, 1–3 for
@@ -108,7 +108,7 @@ namespace BTZ {
 		/// Places a batch of random items; its size is set by the player count's range.
 		/// </summary>
 		public void Drop( List<PlayerItem> playerItems ) {
-			dropCount = rnd.Next( itemRateRanges[ playerIndex ].Min, itemRateRanges[ playerIndex ].Max );
+			dropCount = rnd.Next( itemRateRanges[ playerCountIndex ].Min, itemRateRanges[ playerCountIndex ].Max );
 
 			for( int i =0; i< dropCount; i++ ) {
 				PlayerItem playerItem = DropItem();
@@ -124,7 +124,7 @@ namespace BTZ {
 			itemDropId = rnd.Next( 0 , 100 );
 			PlayerItem playerItem = new PlayerItem();
 
-			if( itemDropId > medPackThresholds[playerIndex] ) {
+			if( itemDropId > medPackThresholds[playerCountIndex] ) {
 				playerItem.PlayerItemType = PlayerItemType.MedPack;
 			} else {
 				// 1 to 5, cast straight to PlayerItemType, so it depends on the enum's numbering.

@@ -180,10 +180,10 @@ namespace BTZ {
                     // and restarted around them.
                     spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.Additive,
                                                         SamplerState.LinearClamp, DepthStencilState.None, RasterizerState.CullCounterClockwise, null);
-                    ParticleEffect effect = (ParticleEffect)entities[0];
-                    ParticleEffect effect2 = (ParticleEffect)entities[1];
-                    AxeHelper.DrawParticles(effect, spriteBatch);
-                    AxeHelper.DrawParticles(effect2, spriteBatch);
+                    ParticleEffect bloodEffect = (ParticleEffect)entities[0];
+                    ParticleEffect chunksEffect = (ParticleEffect)entities[1];
+                    AxeHelper.DrawParticles(bloodEffect, spriteBatch);
+                    AxeHelper.DrawParticles(chunksEffect, spriteBatch);
                     spriteBatch.End();
                     // Reopened so the End below stays paired with a Begin.
                     spriteBatch.Begin();

@@ -496,7 +496,7 @@ namespace BTZ
                     break;
 
                 case LightingConfigType.AddZigZagPulseLights:
-                    zigZagPulses = canRig.getZigSagPulseLights();
+                    zigZagPulses = canRig.getZigZagPulseLights();
                     for (int i = 0; i < zigZagPulses.Length; i++)
                     {
                         clubLights.Add(zigZagPulses[i] as Light);

@@ -61,7 +61,7 @@ namespace BTZ
 		/// so the Id values must stay within 0 to 5.
 		/// </summary>
 		public Pool<Projectile>[] ProjectilePool = new Pool<Projectile>[6];
-		Tween scoreDrawTeen = new Tween (0, 0, 0.2f);
+		Tween scoreDrawTween = new Tween (0, 0, 0.2f);
 		public Tween hitTween = new Tween (0, 0, .5f);
 		ColorUtil colorUtil = new ColorUtil();
 		Color hitColor = Color.White;
@@ -322,17 +322,17 @@ namespace BTZ
 		/// Any other item casts its type to a gun id, selects that gun and adds ammo capped at
 		/// MAX_AMMO.
 		/// </summary>
-		public void ItemAquired(PlayerItem i, List<Enemy> enemies){
-			i.aquiredEvent ();
-			if (i.PlayerItemType == PlayerItemType.MedPack) {
+		public void ItemAquired(PlayerItem item, List<Enemy> enemies){
+			item.aquiredEvent ();
+			if (item.PlayerItemType == PlayerItemType.MedPack) {
 				if (hasMedPack) {
 					ActivateMedPack (enemies);
 				} else {
 					hasMedPack = true;
 				}
 			} else {
-				currentGunId = (int)i.PlayerItemType;
-				nextAmmoCount = CurrentGun.AmmoCount + i.AmmoCount;
+				currentGunId = (int)item.PlayerItemType;
+				nextAmmoCount = CurrentGun.AmmoCount + item.AmmoCount;
 				CurrentGun.AmmoCount = Math.Min(nextAmmoCount, MAX_AMMO);
 			}
 		}
@@ -420,13 +420,13 @@ namespace BTZ
 			}
 		}
 
-		public Tween ScoreDrawTeen {
+		public Tween ScoreDrawTween {
 			get {
-				return scoreDrawTeen;
+				return scoreDrawTween;
 			}
 
 			set {
-				scoreDrawTeen = value;
+				scoreDrawTween = value;
 			}
 		}
 		/// <summary>
@@ -536,7 +536,7 @@ namespace BTZ
 			}
 			CurrentGun.Update (gameTime);
 
-			scoreDrawTeen.Update (gameTime);
+			scoreDrawTween.Update (gameTime);
 			UpdateScoreMarkers (gameTime);
 
 			float ts = gameTime.ElapsedGameTime.Milliseconds*0.001f;
@@ -564,8 +564,8 @@ namespace BTZ
 				if (scoreMarkerT.IsCompleted ()) {
 					// The marker goes back to the pool here but is only taken off the list in the
 					// second loop, because the list cannot change during foreach.
-					scoreMarkerPool.free (scoreMarkerT);
-					scoreMarkersToRemove.Add (scoreMarkerT);
+					scoreMarkerPool.free (scoreMarker);
+					scoreMarkersToRemove.Add (scoreMarker);
 				}
 			}
 			foreach (ScoreMarker scoreMarker in scoreMarkersToRemove) 

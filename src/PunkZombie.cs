@@ -48,15 +48,15 @@ namespace BTZ
 
         public override Enemy Clone()
         {
-            Dictionary<int, com.dreamwagon.axe.Animation> a = new Dictionary<int, com.dreamwagon.axe.Animation>();
+            Dictionary<int, com.dreamwagon.axe.Animation> newAnimations = new Dictionary<int, com.dreamwagon.axe.Animation>();
             int index = 0;
             foreach (com.dreamwagon.axe.Animation reference in new List<com.dreamwagon.axe.Animation>(animations.Values))
             {
                 com.dreamwagon.axe.Animation animation = new com.dreamwagon.axe.Animation(reference.AnimationTexture, reference.ClipRectangle, reference.Origin, reference.FrameList, 0);
-                a.Add(index, animation);
+                newAnimations.Add(index, animation);
                 index++;
             }
-            return new PunkZombie(a, Origin, Id)
+            return new PunkZombie(newAnimations, Origin, Id)
             {
                 Light = this.Light,
                 LightOrigin = this.LightOrigin,

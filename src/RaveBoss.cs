@@ -296,15 +296,15 @@ namespace BTZ
 		public override Enemy Clone()
 		{
 			Dictionary<int, Animation> newAnimations = new Dictionary<int,Animation>();
-			int anim = 0;
+			int index = 0;
 			
 			// Keys are renumbered 0..n-1 in enumeration order, which matches the source only if
 			// its keys were already sequential.
-			foreach (Animation key in new List<Animation>(animations.Values))
+			foreach (Animation animation in new List<Animation>(animations.Values))
 			{
-				Animation newAnim = new Animation(key.AnimationTexture, key.ClipRectangle, key.Origin, key.FrameList, 0);
-				newAnimations.Add(anim, newAnim);
-				anim++;
+				Animation newAnim = new Animation(animation.AnimationTexture, animation.ClipRectangle, animation.Origin, animation.FrameList, 0);
+				newAnimations.Add(index, newAnim);
+				index++;
 			}
 			
 			RaveBoss clone = new RaveBoss(newAnimations, Origin, Id);

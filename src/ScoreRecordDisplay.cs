@@ -37,10 +37,10 @@ namespace BTZ {
         public String ScoreStr;
         #endregion
         #region Constructors
-        public ScoreRecordDisplay(ScoreRecord score) {
-            this.Name = score.Name;
+        public ScoreRecordDisplay(ScoreRecord record) {
+            this.Name = record.Name;
             // Only the score text is set; the numeric Score stays 0.
-            this.ScoreStr = ""+score.Score;
+            this.ScoreStr = ""+record.Score;
         }
 
         #endregion

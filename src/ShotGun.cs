@@ -64,19 +64,19 @@ namespace BTZ
             int pellets = rnd.Next(7,17);
             for (int i = 0; i < pellets; i++)
             {
-                Projectile temp = player.ProjectilePool[Id].alloc();
-                temp.Id = 1;
-                temp.Damage = 100;
+                Projectile pellet = player.ProjectilePool[Id].alloc();
+                pellet.Id = (int)gunId.shotgun;
+                pellet.Damage = 100;
                 // Each offset is in [-0.5, 0.5) and is added to the unit direction before scaling,
                 // which spreads the pellets.
                 float inaccuracyFactorX = ((float)rnd.NextDouble() - 0.5f);
                 float inaccuracyFactorY = ((float)rnd.NextDouble() - 0.5f);
                 // Adding PiOver2 turns the player's rotation into the direction the gun faces.
-                temp.Velocity.X = Velocity.X * ((float)Math.Cos(player.Rotation + MathHelper.PiOver2) + inaccuracyFactorX);
-                temp.Velocity.Y = Velocity.Y * ((float)Math.Sin(player.Rotation + MathHelper.PiOver2) + inaccuracyFactorY);
-                temp.ParticleTexture = BTZ.shotgunBullet;
-                temp.Initialize(GunMuzzlePosition, Vector2.Zero, 3000.0f, 1.0f, 0f, player.Rotation, new Rectangle(0, 0, 7, 7));
-                player.ProjectileList.Add(temp);
+                pellet.Velocity.X = Velocity.X * ((float)Math.Cos(player.Rotation + MathHelper.PiOver2) + inaccuracyFactorX);
+                pellet.Velocity.Y = Velocity.Y * ((float)Math.Sin(player.Rotation + MathHelper.PiOver2) + inaccuracyFactorY);
+                pellet.ParticleTexture = BTZ.shotgunBullet;
+                pellet.Initialize(GunMuzzlePosition, Vector2.Zero, 3000.0f, 1.0f, 0f, player.Rotation, new Rectangle(0, 0, 7, 7));
+                player.ProjectileList.Add(pellet);
             }
 
             AmmoCount--;

@@ -222,12 +222,12 @@ namespace BTZ {
 							DepthStencilState.None, 
 							RasterizerState.CullCounterClockwise);
 
-						ParticleEffect p1 = (ParticleEffect)entities[0];
+						ParticleEffect bloodEffect = (ParticleEffect)entities[0];
 
-						ParticleEffect p2 = (ParticleEffect)entities[1];
+						ParticleEffect chunksEffect = (ParticleEffect)entities[1];
 
-						AxeHelper.DrawParticles(p1, spriteBatch);
-						AxeHelper.DrawParticles(p2, spriteBatch);
+						AxeHelper.DrawParticles(bloodEffect, spriteBatch);
+						AxeHelper.DrawParticles(chunksEffect, spriteBatch);
 
 					spriteBatch.End();
 
@@ -243,14 +243,14 @@ namespace BTZ {
 
 				// Width scales health to 40 pixels, e.g. 7500 of 15000 gives 20; any fraction
 				// between 0 and 1 rounds up to 1 so a nearly dead boss still shows a sliver.
-				float p = ((float)lifeBarWidth * Health) / (float)MaxHealth;
-				int r = !(p < 1 && p > 0) ? (int)p : 1;
+				float lifeAmount = ((float)lifeBarWidth * Health) / MaxHealth;
+				int width = !(lifeAmount < 1 && lifeAmount > 0) ? (int)lifeAmount : 1;
 				// Shifting X by the lost width keeps the bar's right edge fixed as it shrinks.
-				int sub = lifeBarWidth - r;
+				int lostWidth = lifeBarWidth - width;
 
-				lifeSourceRect.X = (int)(ScreenPosition.X + ((lifeSourceBarOffset.X + sub)*BTZ._SCALE));
+				lifeSourceRect.X = (int)(ScreenPosition.X + ((lifeSourceBarOffset.X + lostWidth)*BTZ._SCALE));
 				lifeSourceRect.Y = (int)(ScreenPosition.Y + (lifeSourceBarOffset.Y*BTZ._SCALE));
-				lifeSourceRect.Width = r;
+				lifeSourceRect.Width = width;
 
 				spriteBatch.Draw(BTZ.lifeTexture, lifeSourceRect, Color.White);
 			}
