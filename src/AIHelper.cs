@@ -14,14 +14,14 @@ namespace BTZ
         public static AIParameters CreateDefaultAIParams()
         {
             AIParameters p = new AIParameters();
-            p.DetectionDistance = 70.0f;
-            p.SeparationDistance = 50.0f;
-            p.MoveInOldDirectionInfluence = 0.2f;
-            p.MoveInFlockDirectionInfluence = 0.2f;
-            p.MoveInRandomDirectionInfluence = 0.05f;
-            p.MaxTurnRadians = 6.0f;
-            p.PerMemberWeight = 1.0f;
-            p.PerDangerWeight = 50.0f;
+            p.DetectionDistance = Constants.detectionDefault;
+            p.SeparationDistance = Constants.separationDefault;
+            p.MoveInOldDirectionInfluence = Constants.moveInOldDirInfluenceDefault;
+            p.MoveInFlockDirectionInfluence = Constants.moveInFlockDirInfluenceDefault;
+            p.MoveInRandomDirectionInfluence = Constants.moveInRandomDirInfluenceDefault;
+            p.MaxTurnRadians = Constants.maxTurnRadiansDefault;
+            p.PerMemberWeight = Constants.perMemberWeightDefault;
+            p.PerDangerWeight = Constants.perDangerWeightDefault;
             return p;
         }
 

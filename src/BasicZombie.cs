@@ -153,7 +153,7 @@ namespace BTZ
                 if (play < 4)
                 {
                     grunt = BathSaltZombiesAudio.ZombieGruntQueue.GetAudio();
-                    AudioManager.Play(grunt, 1, 4);
+                    AudioManager.Play(grunt, BathSaltZombiesAudio.Zombie, 4);
                 }
             }
         }
@@ -174,7 +174,7 @@ namespace BTZ
         public override void Killed()
         {
             ether = BathSaltZombiesAudio.ZombieEtherQueue.GetAudio();
-            AudioManager.Play(ether, 1, 4);
+            AudioManager.Play(ether, BathSaltZombiesAudio.Zombie, 4);
 
             float x = Position.X;
             float y = Position.Y;

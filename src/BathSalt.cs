@@ -178,7 +178,7 @@ namespace BTZ
 
         public void Aquired(Player player)
         {
-            AudioManager.Play(BathSaltZombiesAudio.AquiredSalt, 2);
+            AudioManager.Play(BathSaltZombiesAudio.AquiredSalt, BathSaltZombiesAudio.Player);
             rnd = new Random();
             isActive = false;
 
@@ -226,7 +226,7 @@ namespace BTZ
         public void Aquired(Enemy enemy)
         {
             aquiredGroan = BathSaltZombiesAudio.ZombieAquiredSaltQueue.GetAudio();
-            AudioManager.Play(aquiredGroan, 1);
+            AudioManager.Play(aquiredGroan, BathSaltZombiesAudio.Zombie);
             isActive = false;
 
             float x = Position.X;

@@ -169,7 +169,7 @@ namespace BTZ
                 int tmp = rnd.Next(0, 10);
                 if (tmp < 4) {
                     grunt = BathSaltZombiesAudio.ZombieGruntQueue.GetAudio();
-                    AudioManager.Play(grunt, 1, 4);
+                    AudioManager.Play(grunt, BathSaltZombiesAudio.Zombie, 4);
                 }
             }
         }
@@ -190,7 +190,7 @@ namespace BTZ
         public override void Killed()
         {
             ether = BathSaltZombiesAudio.ZombieEtherQueue.GetAudio();
-            AudioManager.Play(ether, 1, 4);
+            AudioManager.Play(ether, BathSaltZombiesAudio.Zombie, 4);
             float x = Position.X;
             float y = Position.Y;
             // Offsets must be set before Create so both bursts spawn where the boss died.

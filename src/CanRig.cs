@@ -35,7 +35,7 @@ namespace BTZ {
             canLights[1].Color = Color.Red;
             // Corner lights use fade-in-out with staggered delays of 0.8, 1.4, 2.2 and 3.0 s so
             // they pulse out of step.
-            canLights[1].setLight(1,0.8f);
+            canLights[1].setLight(CanLight.CAN_LIGHT_FADE_IN_OUT,0.8f);
             canLights[1].Texture = BTZ.light;
             canLights[1].Origin = new Vector2(BTZ.light.Width /2, BTZ.light.Height/2);
 
@@ -43,7 +43,7 @@ namespace BTZ {
             canLights[2].Position = new Vector2(1300, 350);
             canLights[2].Scale = 3.7f;
             canLights[2].Color = Color.Yellow;
-            canLights[2].setLight(1, 1.4f);
+            canLights[2].setLight(CanLight.CAN_LIGHT_FADE_IN_OUT, 1.4f);
             canLights[2].Texture = BTZ.light;
             canLights[2].Origin = new Vector2(BTZ.light.Width /2, BTZ.light.Height/2);
 
@@ -51,7 +51,7 @@ namespace BTZ {
             canLights[3].Position = new Vector2(700, 850);
             canLights[3].Scale = 3.7f;
             canLights[3].Color = Color.LimeGreen;
-            canLights[3].setLight(1, 2.2f);
+            canLights[3].setLight(CanLight.CAN_LIGHT_FADE_IN_OUT, 2.2f);
             canLights[3].Texture = BTZ.light;
             canLights[3].Origin = new Vector2(BTZ.light.Width /2, BTZ.light.Height/2);
 
@@ -59,7 +59,7 @@ namespace BTZ {
             canLights[4].Position = new Vector2(1300, 850);
             canLights[4].Scale = 3.7f;
             canLights[4].Color = Color.Magenta;
-            canLights[4].setLight(1, 3.0f);
+            canLights[4].setLight(CanLight.CAN_LIGHT_FADE_IN_OUT, 3.0f);
             canLights[4].Texture = BTZ.light;
             canLights[4].Origin = new Vector2(BTZ.light.Width / 2, BTZ.light.Height / 2);
 

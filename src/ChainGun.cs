@@ -66,7 +66,7 @@ namespace BTZ
             projectile.Initialize(GunMuzzlePosition, Vector2.Zero, 3000.0f, 1.0f, 0f, player.Rotation, projectileDrawRect);
             player.ProjectileList.Add(projectile);
 
-            AudioManager.Play(BathSaltZombiesAudio.ChainShot, 2);
+            AudioManager.Play(BathSaltZombiesAudio.ChainShot, BathSaltZombiesAudio.Player);
             // Fires without spread, unlike the shotgun.
             canFire = false;
 

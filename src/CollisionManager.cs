@@ -24,7 +24,7 @@ namespace BTZ
                     proj = BTZ.localPlayers[j].ProjectileList[i];
                     // Projectiles outside 0..2000 by 0..1125 in world units are completed without
                     // any hit test.
-                    if (proj.Position.X < 0 || proj.Position.Y < 0 || proj.Position.X > 2000 || proj.Position.Y > 1125)
+                    if (proj.Position.X < 0 || proj.Position.Y < 0 || proj.Position.X > BTZ.MAP_SIZE.X || proj.Position.Y > BTZ.MAP_SIZE.Y)
                     {
                         proj.IsCompleted = true;
                     }

@@ -516,8 +516,8 @@ namespace BTZ
 		/// </summary>
 		public bool isOffscreen()
 		{
-			if (position.X < 0 || position.X > 2000f) return true;
-			else if (position.Y < 0 || position.Y > 1125f) return true;
+			if (position.X < 0 || position.X > BTZ.MAP_SIZE.X) return true;
+			else if (position.Y < 0 || position.Y > BTZ.MAP_SIZE.Y) return true;
 			return false;
 		}
 	}

@@ -198,7 +198,7 @@ namespace BTZ {
                 int ra = rnd.Next(0, 10);
                 if(ra<4) {
                     grunt = BathSaltZombiesAudio.ZombieGruntQueue.GetAudio();
-                    AudioManager.Play(grunt,1,4);
+                    AudioManager.Play(grunt,BathSaltZombiesAudio.Zombie,4);
                 }
             }
         }
@@ -223,7 +223,7 @@ namespace BTZ {
         #region Killed
         public override void Killed() {
             ether = BathSaltZombiesAudio.ZombieEtherQueue.GetAudio();
-            AudioManager.Play(ether,1,4);
+            AudioManager.Play(ether,BathSaltZombiesAudio.Zombie,4);
             float px = Position.X;
             float py = Position.Y;
 

@@ -45,7 +45,7 @@ namespace BTZ {
 
           if (audioDelayTween.IsComplete()) {
             audioDelayTween.Reset();
-            AudioManager.Play(BathSaltZombiesAudio.FireShot, 2);
+            AudioManager.Play(BathSaltZombiesAudio.FireShot, BathSaltZombiesAudio.Player);
           }
 
           fireCounter++;
@@ -56,7 +56,7 @@ namespace BTZ {
           }
           
           Projectile projectile = player.ProjectilePool[Id].alloc();
-          projectile.Id = 4;
+          projectile.Id = (int)gunId.fire;
 
           // Any movement on an axis adds a fixed 0.17 to that axis speed, however fast the player
           // moves.

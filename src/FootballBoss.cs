@@ -195,7 +195,7 @@ namespace BTZ
                 if (rndGrunt < 4)
                 {
                     grunt = BathSaltZombiesAudio.ZombieGruntQueue.GetAudio();
-                    AudioManager.Play(grunt, 1, 4);
+                    AudioManager.Play(grunt, BathSaltZombiesAudio.Zombie, 4);
                 }
             }
         }
@@ -217,7 +217,7 @@ namespace BTZ
         public override void Killed()
         {
             ether = BathSaltZombiesAudio.ZombieEtherQueue.GetAudio();
-            AudioManager.Play(ether, 1, 4);
+            AudioManager.Play(ether, BathSaltZombiesAudio.Zombie, 4);
             float x = this.Position.X;
             float y = this.Position.Y;
 

@@ -171,7 +171,7 @@ namespace BTZ
                 {
                     if (InputManagerMulti.IsGamePadXTriggered(BTZ.loadedPlayers[i].Index) && allPlaying[i])
                     {
-                        AudioManager.Stop(8, MatchType.Contains);
+                        AudioManager.Stop(BathSaltZombiesAudio.Music, MatchType.Contains);
                         ExitScreen();
                     }
                 }
@@ -396,7 +396,7 @@ namespace BTZ
             survivalStringBuilder.Length = 0;
             survivalStringBuilder.Append("SURVIVAL: ");
             survivalStringBuilder.ConcatFormat("{0}:{1}.{2}", survivalTimer.Elapsed.Minutes, survivalTimer.Elapsed.Seconds, (survivalTimer.Elapsed.Milliseconds/100));
-            if (leveler.currentLevel == 25)
+            if (leveler.currentLevel == Leveler.SURVIVAL_LEVEL)
             {
                 spriteBatch.DrawString(Fonts.Fixedsys36, survivalStringBuilder, survivalTimerPosition, Color.White);
             }

@@ -37,7 +37,7 @@ namespace BTZ
         public override void hasCollided()
         {
             //Play explosion sound
-            AudioManager.Play(BathSaltZombiesAudio.Explosion, 2);
+            AudioManager.Play(BathSaltZombiesAudio.Explosion, BathSaltZombiesAudio.Player);
 
             // Makes 15 to 29 fire particles, because the upper bound of Next is exclusive.
             int fire_count = rnd.Next(15, 30);
@@ -47,7 +47,7 @@ namespace BTZ
                 float randomRotation = (float)(6.28f * rnd.NextDouble());
 
                 // Fire particles always come from pool slot 4 of the owning player.
-                int id = 4;
+                int id = (int)gunId.fire;
 
                 Projectile projectile = playerRef.ProjectilePool[id].alloc();
                 projectile.Id = id;

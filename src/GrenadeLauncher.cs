@@ -42,7 +42,7 @@ namespace BTZ
             grenade.Initialize(GunMuzzlePosition, Vector2.Zero, 3000, 1f, 0.02f, player.Rotation, projectileDrawRect);
             player.ProjectileList.Add(grenade);
 
-            AudioManager.Play(BathSaltZombiesAudio.Grenade, 2);
+            AudioManager.Play(BathSaltZombiesAudio.Grenade, BathSaltZombiesAudio.Player);
             canFire = false;
 
             if (!HasAmmo)

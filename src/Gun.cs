@@ -136,7 +136,7 @@ namespace BTZ
             p.Velocity.Y = player.CurrentGun.velocity.Y * (float)Math.Sin(player.Rotation + MathHelper.PiOver2);
             p.Initialize(GunMuzzlePosition, Vector2.Zero, 3000, 1, 0, player.Rotation, projectileDrawRect);
             player.ProjectileList.Add(p);
-            AudioManager.Play(BathSaltZombiesAudio.BasicGunShot, 2);
+            AudioManager.Play(BathSaltZombiesAudio.BasicGunShot, BathSaltZombiesAudio.Player);
             // Fire does not check this flag itself. Callers must test CanFire first.
             canFire = false;
         }

@@ -28,7 +28,7 @@ namespace BTZ
             machineGun.Id = 0;
             machineGun.ammoTexture = BTZ.machineGunTexture;
             // Dictionary.Add throws on a duplicate key, so every gun needs its own index.
-            guns.Add(0, machineGun);
+            guns.Add(DEFAULT_GUN_INDEX, machineGun);
 
 			Gun shotGun = new ShotGun();
 			shotGun.ammoTexture = BTZ.shotGunTexture;

@@ -136,7 +136,7 @@ namespace BTZ {
                 // Next(0, 10) gives 0 to 9, so values 0 to 3 mean a 40% chance.
                 if (randomNum < 4) {
                     grunt = BathSaltZombiesAudio.ZombieGruntQueue.GetAudio();
-                    AudioManager.Play(grunt, 1, 4);
+                    AudioManager.Play(grunt, BathSaltZombiesAudio.Zombie, 4);
                 }
             }
         }
@@ -154,7 +154,7 @@ namespace BTZ {
 
         public override void Killed() {
             ether = BathSaltZombiesAudio.ZombieEtherQueue.GetAudio();
-            AudioManager.Play(ether, 1, 4);
+            AudioManager.Play(ether, BathSaltZombiesAudio.Zombie, 4);
             float x = Position.X;
             float y = Position.Y;
             // Both bursts spawn at the position of death.

@@ -207,7 +207,7 @@ namespace BTZ
                     //Check for start upon any controller
                     if (InputManagerMulti.IsActionTriggered(InputManagerMulti.Action.Ok, (int)p) || InputManagerMulti.IsGamePadStartTriggered((int)p))
                     {
-                        AudioManager.Play(BathSaltZombiesAudio.Grunt0, 1);
+                        AudioManager.Play(BathSaltZombiesAudio.Grunt0, BathSaltZombiesAudio.Zombie);
                         InputManager.setControllingPlayer(p);
                         mainMenuState = MainMenuState.MainMenu;
                         controllersReady[(int)p] = true;
@@ -295,7 +295,7 @@ namespace BTZ
                             }
                             if (playerReady)
                             { StartGameSelected(); }
-                            else { AudioManager.Play(BathSaltZombiesAudio.ZombieEtherQueue.GetAudio(), 1); }
+                            else { AudioManager.Play(BathSaltZombiesAudio.ZombieEtherQueue.GetAudio(), BathSaltZombiesAudio.Zombie); }
                         }
                         else if (InputManagerMulti.IsGamePadBackTriggered(i) || InputManagerMulti.IsGamePadYTriggered(i))
                         { mainMenuState = MainMenuState.QuitAreYouSure; }

@@ -42,11 +42,11 @@ namespace BTZ
 
             // The song index must equal the integer value of SongType, since Update casts songType
             // straight to an index into this array.
-            songs[0] = BathSaltZombiesAudio.StrikeTheStars.NewInstance(8);
-            songs[1] = BathSaltZombiesAudio.Remembrance.NewInstance(8);
-            songs[2] = BathSaltZombiesAudio.Loop1.NewInstance(8);
-            songs[3] = BathSaltZombiesAudio.Loop2.NewInstance(8);
-            songs[4] = BathSaltZombiesAudio.Remembrance.NewInstance(8);
+            songs[0] = BathSaltZombiesAudio.StrikeTheStars.NewInstance(BathSaltZombiesAudio.Music);
+            songs[1] = BathSaltZombiesAudio.Remembrance.NewInstance(BathSaltZombiesAudio.Music);
+            songs[2] = BathSaltZombiesAudio.Loop1.NewInstance(BathSaltZombiesAudio.Music);
+            songs[3] = BathSaltZombiesAudio.Loop2.NewInstance(BathSaltZombiesAudio.Music);
+            songs[4] = BathSaltZombiesAudio.Remembrance.NewInstance(BathSaltZombiesAudio.Music);
 
             songs[2].Effect.IsLooped = true;
             songs[3].Effect.IsLooped = true;

@@ -82,7 +82,7 @@ namespace BTZ {
                 bool hasGamePad = InputManagerMulti.IsGamePadConnected(pIndex);
                 if (hasGamePad) {
                     if (InputManagerMulti.IsActionTriggered(InputManagerMulti.Action.CursorUp, pIndex)) {
-                        AudioManager.Play(BathSaltZombiesAudio.MenuMove, 4);
+                        AudioManager.Play(BathSaltZombiesAudio.MenuMove, BathSaltZombiesAudio.Menu);
                         selectedEntry--;
                         // Wraps from the top entry to the last one; with an empty list this would
                         // set the index to -1.
@@ -93,7 +93,7 @@ namespace BTZ {
                     }
 
                     if (InputManagerMulti.IsActionTriggered(InputManagerMulti.Action.CursorDown, pIndex)) {
-                        AudioManager.Play(BathSaltZombiesAudio.MenuMove, 4);
+                        AudioManager.Play(BathSaltZombiesAudio.MenuMove, BathSaltZombiesAudio.Menu);
                         selectedEntry++;
                         // Wraps from the last entry back to the first.
                         if (selectedEntry >= menuEntries.Count)

@@ -35,7 +35,7 @@ namespace BTZ
             pCounter++;
             if (pCounter > 20)
             {
-                AudioManager.Play(BathSaltZombiesAudio.ParticleShot, 2);
+                AudioManager.Play(BathSaltZombiesAudio.ParticleShot, BathSaltZombiesAudio.Player);
                 pCounter = 0;
                 AmmoCount -= 1;
             }

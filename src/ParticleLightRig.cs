@@ -16,7 +16,7 @@ namespace BTZ
 
         public void createParticleLights()
         {
-            discoBall.init(0);
+            discoBall.init(ParticleLight.DEFAULT);
         }
 
         public ParticleLight getDiscoBall()

@@ -44,7 +44,7 @@ namespace BTZ {
                 // and not added twice.
                 if (splashParticles[i].readyToRecycle) {
                     splashParticles[i].Reset();
-                    splashParticles[i].Id = 3;
+                    splashParticles[i].Id = (int)gunId.particle;
                     // Both components scale TargetVelocity.X, giving that speed along the
                     // particle's own rotation.
                     splashParticles[i].Velocity.X = splashParticles[i].TargetVelocity.X*(float)Math.Cos(splashParticles[i].Rotation);

@@ -456,7 +456,7 @@ namespace BTZ
 			ResetGuns ();
 		}
 		public void ResetGuns(){
-			currentGunId = 0;
+			currentGunId = GunHelper.DEFAULT_GUN_INDEX;
 			foreach (Gun g in availableGuns.Values) {
 				g.AmmoCount = 25;
 			}

@@ -132,7 +132,7 @@ namespace BTZ
 
         public void aquiredEvent()
         {
-            AudioManager.Play(BathSaltZombiesAudio.ItemAquired, 2);
+            AudioManager.Play(BathSaltZombiesAudio.ItemAquired, BathSaltZombiesAudio.Player);
             aquired = true;
             float _x = this.Position.X;
             float _y = this.Position.Y;

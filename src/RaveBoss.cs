@@ -179,7 +179,7 @@ namespace BTZ
 				if (rand < 4)
 				{
 					grunt = BathSaltZombiesAudio.ZombieGruntQueue.GetAudio();
-					AudioManager.Play(grunt, 1, 4);
+					AudioManager.Play(grunt, BathSaltZombiesAudio.Zombie, 4);
 				}
 			}		
 		}
@@ -207,7 +207,7 @@ namespace BTZ
 		public override void Killed()
 		{
 			ether = BathSaltZombiesAudio.ZombieEtherQueue.GetAudio();
-			AudioManager.Play(ether, 1, 4);
+			AudioManager.Play(ether, BathSaltZombiesAudio.Zombie, 4);
 			float posX = Position.X;
 			float posY = Position.Y;
 			emitterBlood.Offset = new Range<Vector2>(new Vec2f(posX, posY));

@@ -87,7 +87,7 @@ namespace BTZ
                 player.previousGun();
             }
  
-            AudioManager.Play(BathSaltZombiesAudio.Shotgun, 2);
+            AudioManager.Play(BathSaltZombiesAudio.Shotgun, BathSaltZombiesAudio.Player);
             canFire = false;
         }
 

@@ -173,7 +173,7 @@ namespace BTZ {
 				int random = rnd.Next(0, 10);
 				if (random < 4) {
 					grunt = BathSaltZombiesAudio.ZombieGruntQueue.GetAudio();
-					AudioManager.Play(grunt, 1, 4);
+					AudioManager.Play(grunt, BathSaltZombiesAudio.Zombie, 4);
 				}
 			}
 		}
@@ -191,7 +191,7 @@ namespace BTZ {
 
 		public override void Killed() {
 			ether = BathSaltZombiesAudio.ZombieEtherQueue.GetAudio();
-			AudioManager.Play(ether, 1, 4);
+			AudioManager.Play(ether, BathSaltZombiesAudio.Zombie, 4);
 			float x = Position.X;
 			float y = Position.Y;
 			emitterBlood.Offset = new Range<Vector2>(new Vec2f(x, y));

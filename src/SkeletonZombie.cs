@@ -184,7 +184,7 @@ namespace BTZ
                 if (rndnum < 4) // 40% chance to play a grunt every 14 seconds.
                 {
                     grunt = BathSaltZombiesAudio.ZombieGruntQueue.GetAudio();
-                    AudioManager.Play(grunt, 1, 4);
+                    AudioManager.Play(grunt, BathSaltZombiesAudio.Zombie, 4);
                 }
             }
         }
@@ -213,7 +213,7 @@ namespace BTZ
         public override void Killed()
         {
             ether = BathSaltZombiesAudio.ZombieEtherQueue.GetAudio(); // get new ether sound
-            AudioManager.Play(ether, 1, 4);
+            AudioManager.Play(ether, BathSaltZombiesAudio.Zombie, 4);
 
             // on death, throw off etherins. Pieces of zombie ether etc. w/e
             float x = this.Position.X;

@@ -116,8 +116,8 @@ namespace BTZ
             centerOrigin.X = BTZ.light.Width/2;
             centerOrigin.Y = BTZ.light.Height/2;
 
-            SweepLeftRight.motionXTween = new Tween(2800, -800, DEFAULT_DIAG_DURATION, new Function(Function.PingPong));
-            SweepRightLeft.motionXTween = new Tween(-800, 2800, DEFAULT_DIAG_DURATION, new Function(Function.PingPong)); 
+            SweepLeftRight.motionXTween = new Tween(SweepLight.sweepStartRightX, SweepLight.sweepStartLeftX, DEFAULT_DIAG_DURATION, new Function(Function.PingPong));
+            SweepRightLeft.motionXTween = new Tween(SweepLight.sweepStartLeftX, SweepLight.sweepStartRightX, DEFAULT_DIAG_DURATION, new Function(Function.PingPong)); 
 
             for (int i = 0; i < sweepLights.Length; i++)
             {
@@ -127,17 +127,17 @@ namespace BTZ
 
             // The first four start at the center (1000, 560) and swing to the four corners of the
             // 2000 × 1125 stage: 0 top-left, 1 top-right, 2 bottom-right, 3 bottom-left.
-            sweepLights[0].motionXTween = new Tween(1000, 0, 1.4f, new Function(Function.PingPong));
-            sweepLights[0].motionYTween = new Tween(560, 0, 1.4f, new Function(Function.PingPong));
+            sweepLights[0].motionXTween = new Tween(SweepLight.sweepCenterX, SweepLight.topLeftX, 1.4f, new Function(Function.PingPong));
+            sweepLights[0].motionYTween = new Tween(SweepLight.sweepCenterY, SweepLight.topLeftY, 1.4f, new Function(Function.PingPong));
 
-            sweepLights[1].motionXTween = new Tween(1000, 2000, 1.4f, new Function(Function.PingPong));
-            sweepLights[1].motionYTween = new Tween(560, 0, 1.4f, new Function(Function.PingPong));
+            sweepLights[1].motionXTween = new Tween(SweepLight.sweepCenterX, SweepLight.topRightX, 1.4f, new Function(Function.PingPong));
+            sweepLights[1].motionYTween = new Tween(SweepLight.sweepCenterY, SweepLight.topRightY, 1.4f, new Function(Function.PingPong));
 
-            sweepLights[2].motionXTween = new Tween(1000, 2000, 1.4f, new Function(Function.PingPong));
-            sweepLights[2].motionYTween = new Tween(560, 1125, 1.4f, new Function(Function.PingPong));
+            sweepLights[2].motionXTween = new Tween(SweepLight.sweepCenterX, SweepLight.bottomRightX, 1.4f, new Function(Function.PingPong));
+            sweepLights[2].motionYTween = new Tween(SweepLight.sweepCenterY, SweepLight.bottomRightY, 1.4f, new Function(Function.PingPong));
 
-            sweepLights[3].motionXTween = new Tween(1000, 0, 1.4f, new Function(Function.PingPong));
-            sweepLights[3].motionYTween = new Tween(560, 1125, 1.4f, new Function(Function.PingPong));
+            sweepLights[3].motionXTween = new Tween(SweepLight.sweepCenterX, SweepLight.bottomLeftX, 1.4f, new Function(Function.PingPong));
+            sweepLights[3].motionYTween = new Tween(SweepLight.sweepCenterY, SweepLight.bottomLeftY, 1.4f, new Function(Function.PingPong));
         }
 
         public SweepLight SweepLeftStar()
