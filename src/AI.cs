@@ -99,19 +99,19 @@ namespace BTZ
             int directionX = 1;
             int directionY = 1;
             if (enemyPosDoubleX < targetPosDoubleX)
-              enemyRef.DirectionX = (float)Math.Max(1 - (enemyPosDoubleX / targetPosDoubleX), 0.1f);
+              enemyRef.DirectionX = Math.Max(1 - (enemyPosDoubleX / targetPosDoubleX), 0.1f);
             else
             {
               directionX = -1;
-              enemyRef.DirectionX = -(float)Math.Max(1 - (targetPosDoubleX / enemyPosDoubleX), 0.1f);
+              enemyRef.DirectionX = -Math.Max(1 - (targetPosDoubleX / enemyPosDoubleX), 0.1f);
             }
 
             if (enemyPosDoubleY < targetPosDoubleY)
-              enemyRef.DirectionY = (float)Math.Max(1 - (enemyPosDoubleY / targetPosDoubleY), 0.1f);
+              enemyRef.DirectionY = Math.Max(1 - (enemyPosDoubleY / targetPosDoubleY), 0.1f);
             else
             {
               directionY = -1;
-              enemyRef.DirectionY = -(float)Math.Max(1 - (targetPosDoubleY / enemyPosDoubleY), 0.1f);
+              enemyRef.DirectionY = -Math.Max(1 - (targetPosDoubleY / enemyPosDoubleY), 0.1f);
             }
 
             enemyRef.Direction.Normalize();

@@ -37,7 +37,7 @@ namespace BTZ
                     spriteBatch.Draw(
                         part.Tile.Texture,
                         (part.Location.v + position)*BTZ._SCALE+BTZ._OFFSET,
-                        new Rectangle?(part.Tile.Source),
+                        part.Tile.Source,
                         color,
                         part.Angle.v,
                         offset,
@@ -66,7 +66,7 @@ namespace BTZ
                     spriteBatch.Draw(
                         part.Tile.Texture,
                         (part.Location.v + position) * BTZ._SCALE+BTZ._OFFSET,
-                        new Rectangle?(part.Tile.Source),
+                        part.Tile.Source,
                         part.Shade.c,
                         part.Angle.v,
                         offset,

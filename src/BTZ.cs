@@ -670,112 +670,93 @@ public static Enemy CreateBasicZombie()
         {
             // Returns a copy of the template, so changes to the new enemy do not touch the loaded
             // one.
-            Enemy enemy = loadedEnemies[0].Clone();
-            return enemy;
+            return loadedEnemies[0].Clone();
         }
 
         public static Enemy CreateLargeZombie()
         {
-            Enemy enemy = loadedEnemies[1].Clone();
-            return enemy;
+            return loadedEnemies[1].Clone();
         }
 
         public static Enemy CreateSkeletonZombie()
         {
-            Enemy enemy = loadedEnemies[2].Clone();
-            return enemy;
+            return loadedEnemies[2].Clone();
         }
 
         public static Enemy CreateSkeletonFemaleZombie()
         {
-            Enemy enemy = loadedEnemies[3].Clone();
-            return enemy;
+            return loadedEnemies[3].Clone();
         }
         public static Enemy CreatePunkZombie()
         {
-            Enemy enemy = loadedEnemies[4].Clone();
-            return enemy;
+            return loadedEnemies[4].Clone();
         }
 
         public static Enemy CreatePunkYellowZombie()
         {
-            Enemy enemy = loadedEnemies[5].Clone();
-            return enemy;
+            return loadedEnemies[5].Clone();
         }
 
         public static Enemy CreatePunkFemaleZombie()
         {
-            Enemy enemy = loadedEnemies[6].Clone();
-            return enemy;
+            return loadedEnemies[6].Clone();
         }
 
         public static Enemy CreatePunkFemalePinkZombie()
         {
-            Enemy enemy = loadedEnemies[7].Clone();
-            return enemy;
+            return loadedEnemies[7].Clone();
         }
 
         public static Enemy CreateRaver1Zombie()
         {
-            Enemy enemy = loadedEnemies[8].Clone();
-            return enemy;
+            return loadedEnemies[8].Clone();
         }
 
         public static Enemy CreateRaver2Zombie()
         {
-            Enemy enemy = loadedEnemies[9].Clone();
-            return enemy;
+            return loadedEnemies[9].Clone();
         }
         public static Enemy CreateRaver3Zombie()
         {
-            Enemy enemy = loadedEnemies[10].Clone();
-            return enemy;
+            return loadedEnemies[10].Clone();
         }
 
         public static Enemy CreateRaver4Zombie()
         {
-            Enemy enemy = loadedEnemies[11].Clone();
-            return enemy;
+            return loadedEnemies[11].Clone();
         }
 
         public static Enemy CreateBusiness1Zombie()
         {
-            Enemy enemy = loadedEnemies[12].Clone();
-            return enemy;
+            return loadedEnemies[12].Clone();
         }
 
         public static Enemy CreateBusiness2Zombie()
         {
-            Enemy enemy = loadedEnemies[13].Clone();
-            return enemy;
+            return loadedEnemies[13].Clone();
         }
 
         public static Enemy CreateBoss1()
         {
-            Enemy enemy = loadedEnemies[14].Clone();
-            return enemy;
+            return loadedEnemies[14].Clone();
         }
         public static Enemy CreateSkeletonBoss()
         {
-            Enemy enemy = loadedEnemies[15].Clone();
-            return enemy;
+            return loadedEnemies[15].Clone();
         }
         public static Enemy CreateRaveBoss()
         {
-            Enemy enemy = loadedEnemies[16].Clone();
-            return enemy;
+            return loadedEnemies[16].Clone();
         }
 
         public static Enemy CreateFootballBoss()
         {
-            Enemy enemy = loadedEnemies[17].Clone();
-            return enemy;
+            return loadedEnemies[17].Clone();
         }
 
         public static Enemy CreateEvilBoss()
         {
-            Enemy enemy = loadedEnemies[18].Clone();
-            return enemy;
+            return loadedEnemies[18].Clone();
         }
             
 

@@ -37,13 +37,13 @@ namespace BTZ
         private Audio ether;
 
 
-        private Color defaultAuraColor = new Color((int)Color.DarkViolet.R,
-            (int)Color.DarkViolet.G,
-            (int)Color.DarkViolet.B);
+        private Color defaultAuraColor = new Color(Color.DarkViolet.R,
+            Color.DarkViolet.G,
+            Color.DarkViolet.B);
 
-        public Color AuraColor = new Color((int)Color.DarkViolet.R,
-            (int)Color.DarkViolet.G,
-            (int)Color.DarkViolet.B);
+        public Color AuraColor = new Color(Color.DarkViolet.R,
+            Color.DarkViolet.G,
+            Color.DarkViolet.B);
 
         public BasicZombie(Dictionary<int, Animation> animations, Vector2 origin, int id) : base(animations, origin)
         {
@@ -55,8 +55,8 @@ namespace BTZ
             Health = MaxHealth;
             // Random.Next has an exclusive upper bound, so each speed is one of 0.2 to 0.8 in
             // steps of 0.1.
-            MoveSpeedX = ((float)rnd.Next(2, 9)) / 10f;
-            MoveSpeedY = ((float)rnd.Next(2, 9)) / 10f;
+            MoveSpeedX = rnd.Next(2, 9) / 10f;
+            MoveSpeedY = rnd.Next(2, 9) / 10f;
             HitRectRef = new Rectangle(
                    0,
                    0,
@@ -69,7 +69,7 @@ namespace BTZ
             this.AI = chaseAI;
             emitterBlood = new ParticleEmitter();
             emitterBlood.Factory = FullParticle.Factory;
-            emitterBlood.Renderer = new ParticleRenderer(FullParticle.Renderer);
+            emitterBlood.Renderer = FullParticle.Renderer;
             emitterBlood.Blend = BlendState.Additive;
             emitterBlood.Capacity = new Rangei(8);
             emitterBlood.BurstAmount = new Rangei(5);
@@ -93,7 +93,7 @@ namespace BTZ
 
             emitterChunks = new ParticleEmitter();
             emitterChunks.Factory = FullParticle.Factory;
-            emitterChunks.Renderer = new ParticleRenderer(FullParticle.Renderer);
+            emitterChunks.Renderer = FullParticle.Renderer;
             emitterChunks.Blend = BlendState.Additive;
             emitterChunks.Capacity = new Rangei(6);
             emitterChunks.BurstAmount = new Rangei(4);
@@ -126,7 +126,7 @@ namespace BTZ
             // Uses only the Milliseconds component, so 16 ms gives 0.016 seconds for the particle
             // update.
             float elapsedTime = gameTime.ElapsedGameTime.Milliseconds * 0.001f;
-            ((AbstractEntity)entities).Update(elapsedTime);
+            entities.Update(elapsedTime);
             // The fade only advances after death; removal is flagged once it completes.
             if (!IsAlive)
             {
@@ -149,8 +149,7 @@ namespace BTZ
             if (TIME_PER_GRUNT_COUNTER > TIME_PER_GRUNT)
             {
                 TIME_PER_GRUNT_COUNTER = 0;
-                int play = rnd.Next(0, 10);
-                if (play < 4)
+                if (rnd.Next(0, 10) < 4)
                 {
                     grunt = BathSaltZombiesAudio.ZombieGruntQueue.GetAudio();
                     AudioManager.Play(grunt, BathSaltZombiesAudio.Zombie, 4);

@@ -73,7 +73,7 @@ namespace BTZ
 
             emitterDope = new ParticleEmitter();
             emitterDope.Factory = FullParticle.Factory;
-            emitterDope.Renderer = new ParticleRenderer(FullParticle.Renderer);
+            emitterDope.Renderer = FullParticle.Renderer;
             emitterDope.Blend = BlendState.Additive;
             // A single burst of 8 particles, each living 0.9 seconds.
             emitterDope.Capacity = new Rangei(32);
@@ -182,11 +182,9 @@ namespace BTZ
             rnd = new Random();
             isActive = false;
 
-            float x = Position.X;
-            float y = Position.Y;
             // Particles are placed in world coordinates, unlike the sprite, which is drawn at the
             // scaled ScreenPosition.
-            emitterDope.Offset = new Range<Vector2>(new Vec2f(x, y));
+            emitterDope.Offset = new Range<Vector2>(new Vec2f(Position.X, Position.Y));
             entities.Add<ParticleEffect>(emitterDope.Create());
 
             // Next's upper bound is exclusive, so the award runs from minScore up to maxScore
@@ -219,7 +217,7 @@ namespace BTZ
             ScoreMarker speedMarker = player.scoreMarkerPool.alloc();
             speedMarker.position.X = Position.X;
             speedMarker.position.Y = Position.Y - (hitRect.Height / 2);
-            speedMarker.Init(stringBuilder, 2 * (float)(MathHelper.PiOver2));
+            speedMarker.Init(stringBuilder, 2 * MathHelper.PiOver2);
             player.ScoreMarkers.Add(speedMarker);
         }
 
@@ -229,9 +227,7 @@ namespace BTZ
             AudioManager.Play(aquiredGroan, BathSaltZombiesAudio.Zombie);
             isActive = false;
 
-            float x = Position.X;
-            float y = Position.Y;
-            emitterDope.Offset = new Range<Vector2>(new Vec2f(x, y));
+            emitterDope.Offset = new Range<Vector2>(new Vec2f(Position.X, Position.Y));
             entities.Add<ParticleEffect>(emitterDope.Create());
 
             enemy.Health += 300;

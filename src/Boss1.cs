@@ -166,8 +166,7 @@ namespace BTZ
             if (TIME_PER_GRUNT_COUNTER > TIME_PER_GRUNT)
             {
                 TIME_PER_GRUNT_COUNTER = 0;
-                int tmp = rnd.Next(0, 10);
-                if (tmp < 4) {
+                if (rnd.Next(0, 10) < 4) {
                     grunt = BathSaltZombiesAudio.ZombieGruntQueue.GetAudio();
                     AudioManager.Play(grunt, BathSaltZombiesAudio.Zombie, 4);
                 }
@@ -199,8 +198,8 @@ namespace BTZ
 
             // Blood is added first and chunks second. Draw reads entities[0] and entities[1] in
             // that order and expects both.
-            entities.Add((ParticleEffect)emitterBlood.Create());
-            entities.Add((ParticleEffect)emitterChunks.Create());
+            entities.Add(emitterBlood.Create());
+            entities.Add(emitterChunks.Create());
         }
 
         public override void DrawToLightMap(SpriteBatch spriteBatch)

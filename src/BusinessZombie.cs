@@ -84,7 +84,7 @@ namespace BTZ
             
             emitterBlood = new ParticleEmitter();
             emitterBlood.Factory = FullParticle.Factory; // The particle type
-            emitterBlood.Renderer = new ParticleRenderer(FullParticle.Renderer); // The renderer
+            emitterBlood.Renderer = FullParticle.Renderer; // The renderer
             emitterBlood.Blend = BlendState.Additive; // What blend mode to use
             emitterBlood.Capacity = new Rangei(8); // Maximum effect capacity (MIN - MAX) of particles
             emitterBlood.BurstAmount = new Rangei(5);
@@ -111,7 +111,7 @@ namespace BTZ
 
             emitterChunks = new ParticleEmitter();
             emitterChunks.Factory = FullParticle.Factory; // The particle type
-            emitterChunks.Renderer = new ParticleRenderer(FullParticle.Renderer); // The renderer
+            emitterChunks.Renderer = FullParticle.Renderer; // The renderer
             emitterChunks.Blend = BlendState.Additive; // What blend mode to use
             emitterChunks.Capacity = new Rangei(6); // Maximum effect capacity (MIN - MAX) of particles
             emitterChunks.BurstAmount = new Rangei(4);
@@ -156,7 +156,7 @@ namespace BTZ
 
 
             // blood emitter udpate
-            float dt = (float)gameTime.ElapsedGameTime.Milliseconds * 0.001f;
+            float dt = gameTime.ElapsedGameTime.Milliseconds * 0.001f;
             // UPDATE
             entities.Update(dt);
 
@@ -187,8 +187,7 @@ namespace BTZ
             {
                 // Resets to zero, which drops any overshoot past 14000 ms.
                 TIME_PER_GRUNT_COUNTER = 0;
-                int rndnum = rnd.Next(0, 10);
-                if (rndnum < 4) // 40% chance to play a grunt every 14 seconds.
+                if (rnd.Next(0, 10) < 4) // 40% chance to play a grunt every 14 seconds.
                 {
                     grunt = BathSaltZombiesAudio.ZombieGruntQueue.GetAudio();
                     AudioManager.Play(grunt, BathSaltZombiesAudio.Zombie, 4);
@@ -316,7 +315,7 @@ namespace BTZ
 
 
             // Speeds set in the initializer replace the random ones rolled by the constructor.
-            BusinessZombie other = new BusinessZombie(newAnimations, this.Origin, this.Id)
+            return new BusinessZombie(newAnimations, this.Origin, this.Id)
             {
 
                 Light = this.Light,
@@ -324,7 +323,6 @@ namespace BTZ
                 MoveSpeedX = this.MoveSpeedX,
                 MoveSpeedY = this.MoveSpeedY,
             };
-            return other;
         }
 
 

@@ -37,8 +37,8 @@ namespace BTZ
                         // Grid cell from world position. Positions past the last cell fold into
                         // cell 3, so only indices 0..3 are used. Only enemies listed in this one
                         // cell are tested.
-                        int cellX = (int)Math.Min((Math.Abs((int)proj.Position.X) / Cache.CELL_WIDTH), 3);
-                        int cellY = (int)Math.Min((Math.Abs((int)proj.Position.Y) / Cache.CELL_HEIGHT), 3);
+                        int cellX = Math.Min((Math.Abs((int)proj.Position.X) / Cache.CELL_WIDTH), 3);
+                        int cellY = Math.Min((Math.Abs((int)proj.Position.Y) / Cache.CELL_HEIGHT), 3);
                         for (int k = 0; k < enemies.EnemySpacialList[cellX][cellY].Count; k++)
                         {
                             enemy = enemies.EnemySpacialList[cellX][cellY][k];
@@ -61,8 +61,8 @@ namespace BTZ
             {
                 point.X = (int)BTZ.localPlayers[j].ScreenPosition.X;
                 point.Y = (int)BTZ.localPlayers[j].ScreenPosition.Y;
-                int cellX = (int)Math.Min((Math.Abs((int)BTZ.localPlayers[j].Position.X) / Cache.CELL_WIDTH), 3);
-                int cellY = (int)Math.Min((Math.Abs((int)BTZ.localPlayers[j].Position.Y) / Cache.CELL_HEIGHT), 3);
+                int cellX = Math.Min((Math.Abs((int)BTZ.localPlayers[j].Position.X) / Cache.CELL_WIDTH), 3);
+                int cellY = Math.Min((Math.Abs((int)BTZ.localPlayers[j].Position.Y) / Cache.CELL_HEIGHT), 3);
                 for (int i = 0; i < enemies.EnemySpacialList[cellX][cellY].Count; i++)
                 {
                     enemy = enemies.EnemySpacialList[cellX][cellY][i];

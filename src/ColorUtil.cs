@@ -35,7 +35,7 @@ namespace BTZ {
         public void Update(GameTime gameTime) {
             // Only whole milliseconds of the frame are added, so the period depends on frame time
             // granularity.
-            changeCounter += (float)gameTime.ElapsedGameTime.Milliseconds;
+            changeCounter += gameTime.ElapsedGameTime.Milliseconds;
             if (changeCounter >= 0 && changeCounter < 50) {
                 currentColor = purple;
             } else if (changeCounter >= 50 && changeCounter < 100) {

@@ -51,8 +51,7 @@ namespace BTZ
             for (PlayerIndex plyrIndex = PlayerIndex.One; plyrIndex <= PlayerIndex.Four; plyrIndex++)
             {
                 int plyrIndexInt = (int)plyrIndex;
-                bool isGamePadConnected = InputManagerMulti.IsGamePadConnected(plyrIndexInt);
-                if (isGamePadConnected)
+                if (InputManagerMulti.IsGamePadConnected(plyrIndexInt))
                 {
                     if ((InputManagerMulti.IsActionTriggered(InputManagerMulti.Action.Ok, plyrIndexInt) || 
                         InputManagerMulti.IsActionTriggered(InputManagerMulti.Action.Back, plyrIndexInt) || InputManagerMulti.IsGamePadLeftTriggerTriggered(plyrIndexInt)))

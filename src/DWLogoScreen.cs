@@ -137,13 +137,13 @@ namespace BTZ {
 				spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
 				// With Deferred sorting the layer depth is ignored, so the call order below sets
 				// the stacking.
-				spriteBatch.Draw(sky, GameProperties.ScreenCenterPoint, null, opacity, 0f, skyOrigin, (float)backgroundScaleTween.Value, SpriteEffects.None, 1);
-				spriteBatch.Draw(clouds, cloudsLeftPosition, null, opacity, 0f, cloudsOrigin, (float)backgroundScaleTween.Value, SpriteEffects.None, 1);
-				spriteBatch.Draw(clouds, cloudsRightPosition, null, opacity, 0f, cloudsOrigin, (float)backgroundScaleTween.Value, SpriteEffects.None, 1);
+				spriteBatch.Draw(sky, GameProperties.ScreenCenterPoint, null, opacity, 0f, skyOrigin, backgroundScaleTween.Value, SpriteEffects.None, 1);
+				spriteBatch.Draw(clouds, cloudsLeftPosition, null, opacity, 0f, cloudsOrigin, backgroundScaleTween.Value, SpriteEffects.None, 1);
+				spriteBatch.Draw(clouds, cloudsRightPosition, null, opacity, 0f, cloudsOrigin, backgroundScaleTween.Value, SpriteEffects.None, 1);
 				// The background uses Color.White instead of the fading opacity, so it never
 				// fades.
-				spriteBatch.Draw(background, GameProperties.ScreenCenterPoint, null, Color.White, 0f, backgroundOrigin, (float)backgroundScaleTween.Value, SpriteEffects.None, 1);
-				spriteBatch.Draw(logo, GameProperties.ScreenCenterPoint, null, opacity, 0f, logoOrigin, (float)logoScaleTween.Value, SpriteEffects.None, 1);
+				spriteBatch.Draw(background, GameProperties.ScreenCenterPoint, null, Color.White, 0f, backgroundOrigin, backgroundScaleTween.Value, SpriteEffects.None, 1);
+				spriteBatch.Draw(logo, GameProperties.ScreenCenterPoint, null, opacity, 0f, logoOrigin, logoScaleTween.Value, SpriteEffects.None, 1);
 				spriteBatch.End();
 			}
 		}

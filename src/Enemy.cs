@@ -87,7 +87,7 @@ namespace BTZ
 		/// Pool of 128 markers shared by this enemy's hits; Hit stops allocating with 14 slots to
 		/// spare, so the pool is not drained.
 		/// </summary>
-		public Pool<ScoreMarker> scoreMarkerPool = new Pool<ScoreMarker>(new ScoreMarker[128], new Factory<ScoreMarker>(BTZ.CreateScoreMarker));
+		public Pool<ScoreMarker> scoreMarkerPool = new Pool<ScoreMarker>(new ScoreMarker[128], BTZ.CreateScoreMarker);
 		
 		private List<ScoreMarker> scoreMarkersToRemove = new List<ScoreMarker>();
 		private List<ScoreMarker> scoreMarkers  = new List<ScoreMarker>();
@@ -360,8 +360,7 @@ namespace BTZ
 					// Random base score scaled by damage as a percentage. With a roll of 50 and
 					// Damage 40, it gives 50*0.4 = 20 points. Random.Next excludes maxScore, and
 					// minScore must not exceed maxScore.
-					float scoreMarkerValue = (float)(rnd.Next(minScore,maxScore)*(p.Damage/100.0f));
-					int scoreMarkerscore = (int)scoreMarkerValue;
+					int scoreMarkerscore = (int)(rnd.Next(minScore,maxScore)*(p.Damage/100.0f));
 					player.Score += scoreMarkerscore;
 
 					ScoreMarker marker = scoreMarkerPool.alloc();

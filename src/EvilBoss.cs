@@ -20,8 +20,8 @@ namespace BTZ {
         ParticleEmitter emitterChunks;
         EntityList entities;
         Audio grunt,ether;
-        Color defaultAuraColor = new Color((int)Color.White.R, (int)Color.White.G, (int)Color.White.B);
-        public Color AuraColor = new Color((int)Color.White.R, (int)Color.White.G, (int)Color.White.B);
+        Color defaultAuraColor = new Color(Color.White.R, Color.White.G, Color.White.B);
+        public Color AuraColor = new Color(Color.White.R, Color.White.G, Color.White.B);
         /// <summary>
         /// Fades from 0 to 255 over 1.8 s after death; the aura alpha is 255 minus this, so the
         /// aura disappears as the fade finishes.
@@ -195,8 +195,7 @@ namespace BTZ {
             // Each 7 s interval gives a 4 in 10 chance of a grunt (values 0 to 3 of 0 to 9).
             if(TIME_PER_GRUNT_COUNTER>TIME_PER_GRUNT) {
                 TIME_PER_GRUNT_COUNTER = 0;
-                int ra = rnd.Next(0, 10);
-                if(ra<4) {
+                if(rnd.Next(0, 10)<4) {
                     grunt = BathSaltZombiesAudio.ZombieGruntQueue.GetAudio();
                     AudioManager.Play(grunt,BathSaltZombiesAudio.Zombie,4);
                 }
@@ -340,14 +339,13 @@ namespace BTZ {
             }
             // Only light and move speed are copied; everything else comes from the constructor
             // defaults.
-            EvilBoss newEnemy = new EvilBoss(newDictionary, Origin,Id) {
+            return new EvilBoss(newDictionary, Origin,Id) {
                 Light = Light,
                 LightOrigin = LightOrigin,
                 MoveSpeedX = MoveSpeedX,
                 MoveSpeedY = MoveSpeedY
                 
             };
-            return newEnemy;
         }
         #endregion
     }

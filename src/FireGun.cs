@@ -71,9 +71,9 @@ namespace BTZ {
 					projectile.ParticleTexture = BTZ.fire;
           // Random Y stretch of 2/3 to 7/3 and small rotation jitter make each flame particle look
           // different.
-          float yScale = (float)rnd.Next(2, 8) / 3.0f;
+          float yScale = rnd.Next(2, 8) / 3.0f;
           projectile.Origin = origin;
-          float rotVariance = (float)rnd.Next(1,4) / 50.0f;
+          float rotVariance = rnd.Next(1,4) / 50.0f;
           projectile.Initialize(GunMuzzlePosition, Vector2.Zero, 3000, yScale, rotVariance, player.Rotation, projectileDrawRect);
           player.ProjectileList.Add(projectile);
 

@@ -69,7 +69,7 @@ namespace BTZ
             {
                 emitterBlood = new ParticleEmitter();
                 emitterBlood.Factory = FullParticle.Factory;
-                emitterBlood.Renderer = new ParticleRenderer(FullParticle.Renderer);
+                emitterBlood.Renderer = FullParticle.Renderer;
                 emitterBlood.Blend = BlendState.Additive;
 
                 // The blood burst is 8 particles at most per burst, within a pool of 64.
@@ -109,7 +109,7 @@ namespace BTZ
             {
                 emitterChunks = new ParticleEmitter();
                 emitterChunks.Factory = FullParticle.Factory;
-                emitterChunks.Renderer = new ParticleRenderer(FullParticle.Renderer);
+                emitterChunks.Renderer = FullParticle.Renderer;
                 emitterChunks.Blend = BlendState.Additive;
 
                 emitterChunks.Capacity = new Rangei(6);

@@ -192,8 +192,7 @@ namespace BTZ
                             List<ScoreRecord> scoreList = new List<ScoreRecord>();
                             foreach (Player p in BTZ.localPlayers)
                             {
-                                ScoreRecord sr = new ScoreRecord(p.PlayerName, p.Score);
-                                scoreList.Add(sr);
+                                scoreList.Add(new ScoreRecord(p.PlayerName, p.Score));
                             }
                             SaveScoreHelper.AddScoresSortAndSave(scoreList);
                             gameSaved = true;
@@ -297,9 +296,8 @@ namespace BTZ
                     enemies[enemyCounter].Update(gameTime);
                 }
                 bathSaltsToRemove.Clear();
-                foreach (BathSalt bs in bathSalts)
+                foreach (BathSalt bathSalt in bathSalts)
                 {
-                    BathSalt bathSalt = (BathSalt)bs;
                     bathSalt.Update(gameTime);
 
                     if (bathSalt.IsCompleted)
@@ -307,9 +305,8 @@ namespace BTZ
                         bathSaltsToRemove.Add(bathSalt);
                     }
                 }
-                foreach (BathSalt bs in bathSaltsToRemove)
+                foreach (BathSalt bathSalt in bathSaltsToRemove)
                 {
-                    BathSalt bathSalt = (BathSalt)bs;
                     bathSalts.Remove(bathSalt);
                 }
                 playerItemsToRemove.Clear();
@@ -373,9 +370,8 @@ namespace BTZ
 
             leveler.DrawToLightMap(spriteBatch);
 
-            foreach (Player p in BTZ.localPlayers)
+            foreach (Player player in BTZ.localPlayers)
             {
-                Player player = (Player)p;
                 player.DrawToLightMap(spriteBatch);
             }
 
@@ -383,9 +379,8 @@ namespace BTZ
             {
                 enemy.DrawToLightMap(spriteBatch);
             }
-            foreach (BathSalt bs in bathSalts)
+            foreach (BathSalt bathSalt in bathSalts)
             {
-                BathSalt bathSalt = (BathSalt)bs;
                 bathSalt.DrawToLightMap(spriteBatch);
                 
             }
@@ -418,14 +413,12 @@ namespace BTZ
             }
 
             spriteBatch.Begin();
-            foreach (Player p in BTZ.localPlayers)
+            foreach (Player player in BTZ.localPlayers)
             {
-                Player player = (Player)p;
                 player.Draw(gameTime, spriteBatch);
             }
-            foreach (BathSalt bs in bathSalts)
+            foreach (BathSalt bathSalt in bathSalts)
             {
-                BathSalt bathSalt = (BathSalt)bs;
                 bathSalt.Draw(gameTime, spriteBatch);
             }
             for (int i = 0; i < playerItems.Count; i++)

@@ -53,8 +53,8 @@ namespace BTZ
                 projectile.Id = id;
 
                 // Each particle drifts outward at 0.05 pixels per millisecond.
-                projectile.Velocity.X = 0.05f * (float)Math.Cos((double)randomRotation);
-                projectile.Velocity.Y = 0.05f * (float)Math.Sin((double)randomRotation);
+                projectile.Velocity.X = 0.05f * (float)Math.Cos(randomRotation);
+                projectile.Velocity.Y = 0.05f * (float)Math.Sin(randomRotation);
 
                 projectile.ParticleTexture = BTZ.fire;
 

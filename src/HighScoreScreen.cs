@@ -32,8 +32,7 @@ namespace BTZ {
             // Checks all four gamepad ports so any connected pad can close the screen.
             for (PlayerIndex i = PlayerIndex.One; i < PlayerIndex.Four + 1; i++) {
                 int port = (int)i;
-                bool connected = InputManagerMulti.IsGamePadConnected(port);
-                if (connected) {
+                if (InputManagerMulti.IsGamePadConnected(port)) {
                     if (InputManagerMulti.IsActionTriggered(InputManagerMulti.Action.Ok, port) || InputManagerMulti.IsActionTriggered(InputManagerMulti.Action.Back, port) || InputManagerMulti.IsGamePadLeftTriggerTriggered(port)) {
                         // Several pads pressing in the same frame will each call ExitScreen.
                         this.ExitScreen();

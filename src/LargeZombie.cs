@@ -20,7 +20,7 @@ namespace BTZ {
 		float TIME_PER_GRUNT_COUNTER = 0;
 		ParticleEmitter emitterBlood;
 		ParticleEmitter emitterChunks;
-		Color defaultAuraColor = new Color((int)Color.DarkRed.R, (int)Color.DarkRed.G, (int)Color.DarkRed.B);
+		Color defaultAuraColor = new Color(Color.DarkRed.R, Color.DarkRed.G, Color.DarkRed.B);
 		EntityList entities;
 		Audio grunt, ether;
 
@@ -29,7 +29,7 @@ namespace BTZ {
 		/// fade it out.
 		/// </summary>
 		Tween alphaTween = new Tween(0, 255, 1.8f);
-		public Color AuraColor = new Color((int)Color.DarkRed.R, (int)Color.DarkRed.G, (int)Color.DarkRed.B);
+		public Color AuraColor = new Color(Color.DarkRed.R, Color.DarkRed.G, Color.DarkRed.B);
 
 		public LargeZombie(Dictionary<int, Animation> animations, Vector2 origin, int id) : base(animations, origin) {
             rnd = new Random();
@@ -51,7 +51,7 @@ namespace BTZ {
 
             emitterBlood = new ParticleEmitter();
             emitterBlood.Factory = FullParticle.Factory;
-            emitterBlood.Renderer = new ParticleRenderer(FullParticle.Renderer);
+            emitterBlood.Renderer = FullParticle.Renderer;
             emitterBlood.Blend = BlendState.Additive;
             emitterBlood.Capacity = new Rangei(8);
             emitterBlood.BurstAmount = new Rangei(5);
@@ -76,7 +76,7 @@ namespace BTZ {
 
             emitterChunks = new ParticleEmitter();
             emitterChunks.Factory = FullParticle.Factory;
-            emitterChunks.Renderer = new ParticleRenderer(FullParticle.Renderer);
+            emitterChunks.Renderer = FullParticle.Renderer;
             emitterChunks.Blend = BlendState.Additive;
             emitterChunks.Capacity = new Rangei(6);
             emitterChunks.BurstAmount = new Rangei(4);
@@ -108,7 +108,7 @@ namespace BTZ {
             animations[CurrentAnimation].Update(gameTime);
             // Uses only the milliseconds component of the elapsed time, so a frame of one second
             // or longer loses its whole seconds.
-            float elapsedSeconds = ((float)gameTime.ElapsedGameTime.Milliseconds * .001f);
+            float elapsedSeconds = (gameTime.ElapsedGameTime.Milliseconds * .001f);
             // Advances the death particle effects; the list stays empty until Killed adds them.
             entities.Update(elapsedSeconds);
 
@@ -189,12 +189,12 @@ namespace BTZ {
                     spriteBatch.Begin();
                 }
             } else {
-                spriteBatch.Draw(animations[CurrentAnimation].AnimationTexture, this.ScreenPosition, new Rectangle?(animations[CurrentAnimation].ClipRectangle),
+                spriteBatch.Draw(animations[CurrentAnimation].AnimationTexture, this.ScreenPosition, animations[CurrentAnimation].ClipRectangle,
                                  Color.White, Rotation, animations[CurrentAnimation].Origin, Scale * BTZ._SCALE, SpriteEffects.None, 1.0f);
 
                 // The tinted second pass is drawn over the normal sprite only while IsHigh.
                 if (IsHigh) {
-                    spriteBatch.Draw(animations[CurrentAnimation].AnimationTexture, this.ScreenPosition, new Rectangle?(animations[CurrentAnimation].ClipRectangle),
+                    spriteBatch.Draw(animations[CurrentAnimation].AnimationTexture, this.ScreenPosition, animations[CurrentAnimation].ClipRectangle,
                                      DrawColor, Rotation, animations[CurrentAnimation].Origin, Scale * BTZ._SCALE, SpriteEffects.None, 1.0f);
                 }
             }

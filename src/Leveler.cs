@@ -342,8 +342,8 @@ namespace BTZ
 
                                 // Fresh messages restart at alpha 96, matching the colours'
                                 // initial values.
-                                levelInfoColor.A = (byte)96;
-                                messageColor.A = (byte)96;
+                                levelInfoColor.A = 96;
+                                messageColor.A = 96;
 
                                 if (currentInfo.isLevelMessage)
                                 {

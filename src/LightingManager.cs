@@ -329,83 +329,83 @@ namespace BTZ
                     {
                         // The lasers are added into clubLights one by one, so later clears of
                         // clubLights leave the rig's own list untouched.
-                        clubLights.Add(tmplasers[i] as Light);
+                        clubLights.Add(tmplasers[i]);
                     }
 
                     break;
                 case LightingConfigType.AddBlueCenterCan:
-                    clubLights.Add(canRig.getCenterCan() as Light);
+                    clubLights.Add(canRig.getCenterCan());
                     break;
                 case LightingConfigType.SlowStrobe:
                     // Clears first so the strobe runs alone. The rate 3f is the slow setting here,
                     // compared with .5f, .08f and .05f in the faster strobe configs.
                     clubLights.Clear();
                     strobe.SetStrobeRate(3f);
-                    clubLights.Add(strobe as Light);
+                    clubLights.Add(strobe);
                     break;
                 case LightingConfigType.SlowStrobe_AllLasers:
                     clubLights.Clear();
                     tmplasers = laserRig.getAllLaserLights();
                     for (int i = 0; i < tmplasers.Count; i++)
                     {
-                        clubLights.Add(tmplasers[i] as Light);
+                        clubLights.Add(tmplasers[i]);
                     }
                     strobe.SetStrobeRate(3f);
-                    clubLights.Add(strobe as Light);
+                    clubLights.Add(strobe);
                     break;
                 case LightingConfigType.FastStrobe_AllLasers:
                     clubLights.Clear();
                     tmplasers = laserRig.getAllLaserLights();
                     for (int i = 0; i < tmplasers.Count; i++)
                     {
-                        clubLights.Add(tmplasers[i] as Light);
+                        clubLights.Add(tmplasers[i]);
                     }
                     strobe.SetStrobeRate(.08f);
-                    clubLights.Add(strobe as Light);
+                    clubLights.Add(strobe);
                     break;
                 // Does not clear, so the strobe plays over whatever is already lit.
                 case LightingConfigType.AddMedFastStrobe:
                     strobe.SetStrobeRate(.05f);
                     if (!clubLights.Contains(strobe))
-                        clubLights.Add(strobe as Light);
+                        clubLights.Add(strobe);
                     break;
                 // Appends the four corner cans; repeating this config appends them again.
                 case LightingConfigType.AddFadingCans:
                     tmpcans = canRig.get4CornerCans();
                     for (int i = 0; i < tmpcans.Count; i++)
                     {
-                        clubLights.Add(tmpcans[i] as Light);
+                        clubLights.Add(tmpcans[i]);
                     }
                     break;
                 case LightingConfigType.AddShortFastStrobe:
                     strobe.SetStrobeRate(.5f);
                     if (!clubLights.Contains(strobe))
-                        clubLights.Add(strobe as Light);
+                        clubLights.Add(strobe);
                     break;
                 case LightingConfigType.DiscoBallSlow:
                     clubLights.Clear();
-                    clubLights.Add(particleRig.getDiscoBall() as Light);
+                    clubLights.Add(particleRig.getDiscoBall());
                     break;
                 case LightingConfigType.DiscoBallSlowRedSkulls:
                     clubLights.Clear();
                     // Recolours the shared disco ball object before adding it. The change persists
                     // on that instance for any later use of DiscoBallSlow.
                     particleRig.getDiscoBall().setTextureColorAndScale(LightShapes.Skull, Color.Red, 0.4f);
-                    clubLights.Add(particleRig.getDiscoBall() as Light);
+                    clubLights.Add(particleRig.getDiscoBall());
                     break;
                 case LightingConfigType.AddSweepLeftStar:
                     // Sets the colour on the returned sweep before adding it; the two calls are
                     // assumed to return the same object.
                     sweepRig.SweepLeftStar().Color = Color.LightYellow;
-                    clubLights.Add(sweepRig.SweepLeftStar() as Light);
+                    clubLights.Add(sweepRig.SweepLeftStar());
                     break;
                 case LightingConfigType.AddSweepRightStar:
                     sweepRig.SweepRightStar().Color = Color.LightYellow;
-                    clubLights.Add(sweepRig.SweepRightStar() as Light);
+                    clubLights.Add(sweepRig.SweepRightStar());
                     break;
                 case LightingConfigType.AddSweepLeftRightStar:
                     sweepRig.SweepLeftRightStar().Color = Color.LightYellow;
-                    clubLights.Add(sweepRig.SweepLeftRightStar() as Light);
+                    clubLights.Add(sweepRig.SweepLeftRightStar());
                     break;
                 case LightingConfigType.AddSweepLeftRightBioRed:
 
@@ -415,12 +415,12 @@ namespace BTZ
                     sweepRig.SweepLeftRight.Color = Color.Red;
 
                     if (!clubLights.Contains(sweepRig.SweepLeftRight))
-                        clubLights.Add(sweepRig.SweepLeftRight as Light);
+                        clubLights.Add(sweepRig.SweepLeftRight);
                     break;
                 case LightingConfigType.AddSweepRightLeftBioRed:
                     sweepRig.SweepRightLeft.Texture = BTZ.bioLight;
                     sweepRig.SweepRightLeft.Color = Color.Red;
-                    clubLights.Add(sweepRig.SweepRightLeft as Light);
+                    clubLights.Add(sweepRig.SweepRightLeft);
                     break;
 
                 case LightingConfigType.AddDiagonalTriangleSlow:
@@ -429,7 +429,7 @@ namespace BTZ
                     tmpSweeps = sweepRig.Sweep4Diagonal(LightShapes.Triangle, Color.DarkMagenta, 0.8f, 8.5f);
                     for (int i = 0; i < tmpSweeps.Count; i++)
                     {
-                        clubLights.Add(tmpSweeps[i] as Light);
+                        clubLights.Add(tmpSweeps[i]);
                     }
                     break;
                 case LightingConfigType.AddDiagonalBoxSkyBlue:
@@ -438,7 +438,7 @@ namespace BTZ
                     for (int i = 0; i < tmpSweeps.Count; i++)
                     {
                         if (!clubLights.Contains(tmpSweeps[i]))
-                            clubLights.Add(tmpSweeps[i] as Light);
+                            clubLights.Add(tmpSweeps[i]);
                     }
                     break;
 
@@ -446,21 +446,21 @@ namespace BTZ
                     pulses = canRig.getPulseLights(LightShapes.Ring);
                     for (int i = 0; i < pulses.Length; i++)
                     {
-                        clubLights.Add(pulses[i] as Light);
+                        clubLights.Add(pulses[i]);
                     }
                     break;
                 case LightingConfigType.AddPulseLightsBox:
                     pulses = canRig.getPulseLights(LightShapes.Box);
                     for (int i = 0; i < pulses.Length; i++)
                     {
-                        clubLights.Add(pulses[i] as Light);
+                        clubLights.Add(pulses[i]);
                     }
                     break;
                 case LightingConfigType.AddPulseLightsStars:
                     pulses = canRig.getPulseLights(LightShapes.Star);
                     for (int i = 0; i < pulses.Length; i++)
                     {
-                        clubLights.Add(pulses[i] as Light);
+                        clubLights.Add(pulses[i]);
                     }
                     break;
                 case LightingConfigType.Add3RandomPulseRings:
@@ -470,28 +470,28 @@ namespace BTZ
                     tmpPulses = canRig.getRandomPulseLights(LightShapes.Ring, 20, 2f, false);
                     for (int i = 0; i < tmpPulses.Count; i++)
                     {
-                        clubLights.Add(tmpPulses[i] as Light);
+                        clubLights.Add(tmpPulses[i]);
                     }
                     break;
                 case LightingConfigType.Add32RandomPulseRingsSlow:
                     tmpPulses = canRig.getRandomPulseLights(LightShapes.Ring, 32, 3f, true);
                     for (int i = 0; i < tmpPulses.Count; i++)
                     {
-                        clubLights.Add(tmpPulses[i] as Light);
+                        clubLights.Add(tmpPulses[i]);
                     }
                     break;
                 case LightingConfigType.Add3RandomPulseRingsFastTriangle:
                     tmpPulses = canRig.getRandomPulseLights(LightShapes.Triangle, 3, .7f, false);
                     for (int i = 0; i < tmpPulses.Count; i++)
                     {
-                        clubLights.Add(tmpPulses[i] as Light);
+                        clubLights.Add(tmpPulses[i]);
                     }
                     break;
                 case LightingConfigType.Add3RandomPulseRingsFast:
 				  	tmpPulses = canRig.getRandomPulseLights(LightShapes.Ring, 3, .7f, false);
                     for (int i = 0; i < tmpPulses.Count; i++)
                     {
-                        clubLights.Add(tmpPulses[i] as Light);
+                        clubLights.Add(tmpPulses[i]);
                     }
                     break;
 
@@ -499,7 +499,7 @@ namespace BTZ
                     zigZagPulses = canRig.getZigZagPulseLights();
                     for (int i = 0; i < zigZagPulses.Length; i++)
                     {
-                        clubLights.Add(zigZagPulses[i] as Light);
+                        clubLights.Add(zigZagPulses[i]);
                     }
                     break;
                 case LightingConfigType.Add20RandomFlowers:
@@ -507,7 +507,7 @@ namespace BTZ
                     tmpPulses = canRig.getRandomPulseLights(LightShapes.Flower, 20, 3f, true);
                     for (int i = 0; i < tmpPulses.Count; i++)
                     {
-                        clubLights.Add(tmpPulses[i] as Light);
+                        clubLights.Add(tmpPulses[i]);
                     }
                     break;
                 case LightingConfigType.ClearAll:

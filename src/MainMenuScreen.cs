@@ -268,8 +268,7 @@ namespace BTZ
                     int i = (int)p;
                 
                     // Disconnected pads are skipped, so their ready flag cannot change here.
-                    bool con = InputManagerMulti.IsGamePadConnected(i);
-                    if (con)
+                    if (InputManagerMulti.IsGamePadConnected(i))
                     {
                         // Only one action is taken per pad per frame, in the priority order of
                         // this chain.

@@ -216,8 +216,7 @@ namespace BTZ
             // SelectedTextColor has its alpha overwritten on every draw.
             selectedTextColor.A = alphaSelect;
             Color color = isSelected ? selectedTextColor : Fonts.TitleColor;
-            ScreenManager screenManager = screen.ScreenManager;
-            SpriteBatch spriteBatch = screenManager.SpriteBatch;
+            SpriteBatch spriteBatch = screen.ScreenManager.SpriteBatch;
 			// Entries with no font or with empty text draw nothing, although the pulse counter
 			// above still advances.
 			if (spriteFont != null && !string.IsNullOrEmpty(text))

@@ -19,9 +19,7 @@ namespace BTZ
             Id = 3;
             projectileDrawRect = new Rectangle(0, 0, BTZ.particle.Width, BTZ.particle.Height);
             origin = new Vector2(BTZ.particle.Width / 2, BTZ.particle.Height / 2);
-            float x = 0.8f;
-            float y = 0.8f;
-            Velocity = new Vector2(x, y);
+            Velocity = new Vector2(0.8f, 0.8f);
             GunMuzzleOffset = new Vector2(-15, 60);
         }
         public override bool HasAmmo
@@ -48,10 +46,10 @@ namespace BTZ
             p.ParticleTexture = BTZ.particle;
             // Next excludes its upper bound, so this gives 2 to 52 eighths, i.e. a scale from 0.25
             // to 6.5.
-            float scale = (float)rnd.Next(2, 53) / 8.0f;
+            float scale = rnd.Next(2, 53) / 8.0f;
             p.Origin = origin;
             // Gives 1 to 3 fiftieths, i.e. 0.02 to 0.06.
-            float rotationSpeed = (float)rnd.Next(1, 4) / 50.0f;
+            float rotationSpeed = rnd.Next(1, 4) / 50.0f;
             p.Initialize(GunMuzzlePosition, Vector2.Zero, 3000, scale, rotationSpeed, player.Rotation, projectileDrawRect);
             player.ProjectileList.Add(p);
             canFire = false;

@@ -64,11 +64,9 @@ namespace BTZ
         {
             for (int i = 0; i < pLights.Length; i++)
             {
-                int sh = (int)shape;
-
                 // The shape enum value is used as an index into BTZ.shapes. That means the enum
                 // order has to match the order of the array.
-                pLights[i].Texture = BTZ.shapes[sh];
+                pLights[i].Texture = BTZ.shapes[(int)shape];
                 pLights[i].Color = color;
                 pLights[i].Scale = scale;
             }

@@ -69,7 +69,7 @@ namespace BTZ {
 
         #region Update
         public override void Update(GameTime gameTime) {
-            float timeElapsed = (float)gameTime.ElapsedGameTime.Milliseconds;
+            float timeElapsed = gameTime.ElapsedGameTime.Milliseconds;
             // Integrates in milliseconds, so Velocity and Acceleration are per-millisecond values.
             Velocity += Acceleration * timeElapsed;
             Position += Velocity * timeElapsed;

@@ -101,7 +101,7 @@ namespace BTZ
 			entities = new EntityList ();
 			emitterLifeForce = new ParticleEmitter ();
 			emitterLifeForce.Factory = FullParticle.Factory;
-			emitterLifeForce.Renderer = new ParticleRenderer (FullParticle.Renderer);
+			emitterLifeForce.Renderer = FullParticle.Renderer;
 
 			emitterLifeForce.Blend = BlendState.Additive;
 			emitterLifeForce.Capacity = new Rangei (64);
@@ -134,15 +134,13 @@ namespace BTZ
 		/// the result is 4.4.
 		/// </summary>
 		public void AddToMoveSpeed(float value){
-			float newValue = this.moveSpeed + value;
-			moveSpeed = Math.Min (newValue, MAX_MOVE_SPEED);
+			moveSpeed = Math.Min (this.moveSpeed + value, MAX_MOVE_SPEED);
 		}
 		/// <summary>
 		/// Healing is capped at maxhealth; with health 90 and value 30 the result is 100.
 		/// </summary>
 		public void AddToHealth(int value){
-			float newValue = this.health + value;
-			health = Math.Min (newValue, maxhealth);
+			health = Math.Min (this.health + value, maxhealth);
 		}
 		/// <summary>
 		/// Called once per update, so a boost wears off by 0.001 per frame until it reaches
@@ -539,8 +537,7 @@ namespace BTZ
 			scoreDrawTween.Update (gameTime);
 			UpdateScoreMarkers (gameTime);
 
-			float ts = gameTime.ElapsedGameTime.Milliseconds*0.001f;
-			entities.Update (ts);
+			entities.Update (gameTime.ElapsedGameTime.Milliseconds*0.001f);
 		}
 		/// <summary>
 		/// Revives every local player, including ones still alive, and deals 100 damage to each
@@ -559,9 +556,8 @@ namespace BTZ
 			scoreMarkersToRemove.Clear ();
 			foreach (ScoreMarker scoreMarker in scoreMarkers) 
 			{ 
-				var scoreMarkerT = scoreMarker;
-				scoreMarkerT.Update (gameTime);
-				if (scoreMarkerT.IsCompleted ()) {
+				scoreMarker.Update (gameTime);
+				if (scoreMarker.IsCompleted ()) {
 					// The marker goes back to the pool here but is only taken off the list in the
 					// second loop, because the list cannot change during foreach.
 					scoreMarkerPool.free (scoreMarker);
@@ -570,8 +566,7 @@ namespace BTZ
 			}
 			foreach (ScoreMarker scoreMarker in scoreMarkersToRemove) 
 			{ 
-				var scoreMarkerT = scoreMarker;
-				scoreMarkers.Remove (scoreMarkerT);
+				scoreMarkers.Remove (scoreMarker);
 			}
 		}
 		public void DrawToLightMap (SpriteBatch spriteBatch)
@@ -587,8 +582,7 @@ namespace BTZ
 
 			// Only the first entity is drawn, so earlier revive bursts are the ones rendered.
 			if (entities.Size > 0) {
-				ParticleEffect particleEffect = (ParticleEffect)entities[0];
-				AxeHelper.DrawLightParticles (particleEffect, spriteBatch);
+				AxeHelper.DrawLightParticles ((ParticleEffect)entities[0], spriteBatch);
 			}
 		
 		}
@@ -630,8 +624,7 @@ namespace BTZ
 			if (entities.Size > 0) {
 				spriteBatch.End ();
 				spriteBatch.Begin (SpriteSortMode.Immediate, BlendState.Additive, SamplerState.LinearClamp, DepthStencilState.None, RasterizerState.CullCounterClockwise); 
-				ParticleEffect particleEffect = (ParticleEffect)entities[0];
-				AxeHelper.DrawParticles (particleEffect, spriteBatch);
+				AxeHelper.DrawParticles ((ParticleEffect)entities[0], spriteBatch);
 				spriteBatch.End ();
 				spriteBatch.Begin ();
 			}
@@ -640,9 +633,7 @@ namespace BTZ
 		/// Uses the world position, not the screen position, as the emitter offset.
 		/// </summary>
 		private void createReviveExplosion(){
-			float px = Position.X;
-			float py = Position.Y;
-			emitterLifeForce.Offset = new Range<Vector2>(new Vec2f(px, py));
+			emitterLifeForce.Offset = new Range<Vector2>(new Vec2f(Position.X, Position.Y));
 			entities.Add(emitterLifeForce.Create());
 		}
 	}

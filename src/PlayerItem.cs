@@ -50,7 +50,7 @@ namespace BTZ
             entities = new EntityList();
             emitterItem = new ParticleEmitter();
             emitterItem.Factory = FullParticle.Factory;
-            emitterItem.Renderer = new ParticleRenderer(FullParticle.Renderer);
+            emitterItem.Renderer = FullParticle.Renderer;
             emitterItem.Blend = BlendState.Additive;
             emitterItem.Capacity = new Rangei(4);
             emitterItem.BurstAmount = new Rangei(2);
@@ -81,10 +81,10 @@ namespace BTZ
             get {
                 // Scales the 32 × 32 reference box and centers it on the screen position; at
                 // _SCALE 0.5 it becomes 16 × 16, starting 8 left of and 8 above the center.
-                hitRect.Width = (int)((float)hitRectRef.Width * BTZ._SCALE);
-                hitRect.Height = (int)((float)hitRectRef.Height * BTZ._SCALE);
-                hitRect.X = (int)((float)ScreenPosition.X - hitRect.Width / 2f);
-                hitRect.Y = (int)((float)ScreenPosition.Y - hitRect.Height / 2f);
+                hitRect.Width = (int)(hitRectRef.Width * BTZ._SCALE);
+                hitRect.Height = (int)(hitRectRef.Height * BTZ._SCALE);
+                hitRect.X = (int)(ScreenPosition.X - hitRect.Width / 2f);
+                hitRect.Y = (int)(ScreenPosition.Y - hitRect.Height / 2f);
                 return hitRect;
             }
         }
@@ -134,9 +134,7 @@ namespace BTZ
         {
             AudioManager.Play(BathSaltZombiesAudio.ItemAquired, BathSaltZombiesAudio.Player);
             aquired = true;
-            float _x = this.Position.X;
-            float _y = this.Position.Y;
-            emitterItem.Offset = new Range<Vector2>(new Vec2f(_x, _y));
+            emitterItem.Offset = new Range<Vector2>(new Vec2f(this.Position.X, this.Position.Y));
             entities.Add(emitterItem.Create());
         }
 

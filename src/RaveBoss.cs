@@ -73,7 +73,7 @@ namespace BTZ
 			//////////////////////////BLOOD/////////////////////////////////////
 			emitterBlood = new ParticleEmitter();
 			emitterBlood.Factory = FullParticle.Factory;
-			emitterBlood.Renderer = new ParticleRenderer(FullParticle.Renderer);
+			emitterBlood.Renderer = FullParticle.Renderer;
 			emitterBlood.Blend = BlendState.Additive;
 			
 			emitterBlood.Capacity = new Rangei(64);
@@ -91,7 +91,7 @@ namespace BTZ
 			//////////////////////////CHUNKS/////////////////////////////////////
 			emitterChunks = new ParticleEmitter();
 			emitterChunks.Factory = FullParticle.Factory;
-			emitterChunks.Renderer = new ParticleRenderer(FullParticle.Renderer);
+			emitterChunks.Renderer = FullParticle.Renderer;
 			emitterChunks.Blend = BlendState.Additive;
 			
 			emitterChunks.Capacity = new Rangei(6);
@@ -141,7 +141,7 @@ namespace BTZ
 			animations[CurrentAnimation].Update(gameTime);
 			
 			float delta = gameTime.ElapsedGameTime.Milliseconds * 0.001f;
-			((AbstractEntity)entities).Update(delta);
+			entities.Update(delta);
 			
 			// After death the fade runs. When alpha reaches zero over 1.8 s, the boss is flagged
 			// for removal.
@@ -175,8 +175,7 @@ namespace BTZ
 			{
 				TIME_PER_GRUNT_COUNTER = 0;
 				
-				int rand = rnd.Next(0, 10);
-				if (rand < 4)
+				if (rnd.Next(0, 10) < 4)
 				{
 					grunt = BathSaltZombiesAudio.ZombieGruntQueue.GetAudio();
 					AudioManager.Play(grunt, BathSaltZombiesAudio.Zombie, 4);

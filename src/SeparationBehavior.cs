@@ -34,7 +34,7 @@ namespace BTZ
                 
                 // The weight falls linearly to zero at SeparationDistance: weight 2, distance 25
                 // of 100 gives 2 * 0.75 = 1.5.
-                perMemberWeight *= (1 - ((float)this.Enemy.ReactionDistance / aiParams.SeparationDistance));
+                perMemberWeight *= (1 - (this.Enemy.ReactionDistance / aiParams.SeparationDistance));
                 pushDirection *= perMemberWeight;
                 reacted = true;
                 reaction += pushDirection;

@@ -66,7 +66,7 @@ namespace BTZ {
 
 			emitterBlood = new ParticleEmitter();
 			emitterBlood.Factory = FullParticle.Factory;
-			emitterBlood.Renderer = new ParticleRenderer(FullParticle.Renderer);
+			emitterBlood.Renderer = FullParticle.Renderer;
 			emitterBlood.Blend = BlendState.Additive;
 			// Capacity 64 with bursts of 8 gives room for eight bursts.
 			emitterBlood.Capacity = new Rangei(64);
@@ -96,7 +96,7 @@ namespace BTZ {
 
 			emitterChunks = new ParticleEmitter();
 			emitterChunks.Factory = FullParticle.Factory;
-			emitterChunks.Renderer = new ParticleRenderer(FullParticle.Renderer);
+			emitterChunks.Renderer = FullParticle.Renderer;
 			emitterChunks.Blend = BlendState.Additive;
 			emitterChunks.Capacity = new Rangei(6);
 			emitterChunks.BurstAmount = new Rangei(4);

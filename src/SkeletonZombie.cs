@@ -24,8 +24,8 @@ namespace BTZ
         float TIME_PER_GRUNT = 14000;
         float TIME_PER_GRUNT_COUNTER = 0;
 
-        Color defaultAuraColor = new Color((int)Color.White.R, (int)Color.White.G, (int)Color.White.B);
-        public Color AuraColor = new Color((int)Color.White.R, (int)Color.White.G, (int)Color.White.B);
+        Color defaultAuraColor = new Color(Color.White.R, Color.White.G, Color.White.B);
+        public Color AuraColor = new Color(Color.White.R, Color.White.G, Color.White.B);
 
         // tween alpha
         Tween alphaTween = new Tween(0, 255, 1.8f);
@@ -72,7 +72,7 @@ namespace BTZ
 
             emitterBlood = new ParticleEmitter();
             emitterBlood.Factory = FullParticle.Factory; // The particle type
-            emitterBlood.Renderer = new ParticleRenderer(FullParticle.Renderer); // The renderer
+            emitterBlood.Renderer = FullParticle.Renderer; // The renderer
             emitterBlood.Blend = BlendState.Additive; // What blend mode to use
             // Capacity and burst values are single-value ranges, so every death gives the same
             // particle counts.
@@ -99,7 +99,7 @@ namespace BTZ
 
             emitterChunks = new ParticleEmitter();
             emitterChunks.Factory = FullParticle.Factory; // The particle type
-            emitterChunks.Renderer = new ParticleRenderer(FullParticle.Renderer); // The renderer
+            emitterChunks.Renderer = FullParticle.Renderer; // The renderer
             emitterChunks.Blend = BlendState.Additive; // What blend mode to use
             emitterChunks.Capacity = new Rangei(6); // Maximum effect capacity (MIN - MAX) of particles
             emitterChunks.BurstAmount = new Rangei(4);
@@ -143,7 +143,7 @@ namespace BTZ
 
 
             // blood emitter udpate
-            float dt = (float)gameTime.ElapsedGameTime.Milliseconds * 0.001f;
+            float dt = gameTime.ElapsedGameTime.Milliseconds * 0.001f;
             // UPDATE
             entities.Update(dt);
 
@@ -180,8 +180,7 @@ namespace BTZ
                 // The counter goes back to zero rather than subtracting the period, so the
                 // overshoot of that frame is lost.
                 TIME_PER_GRUNT_COUNTER = 0;
-                int rndnum = rnd.Next(0, 10);
-                if (rndnum < 4) // 40% chance to play a grunt every 14 seconds.
+                if (rnd.Next(0, 10) < 4) // 40% chance to play a grunt every 14 seconds.
                 {
                     grunt = BathSaltZombiesAudio.ZombieGruntQueue.GetAudio();
                     AudioManager.Play(grunt, BathSaltZombiesAudio.Zombie, 4);
@@ -317,7 +316,7 @@ namespace BTZ
 
             // The constructor rolls a random speed; the initializer then overwrites it with this
             // zombie's speed.
-            SkeletonZombie other = new SkeletonZombie(newAnimations, this.Origin, this.Id)
+            return new SkeletonZombie(newAnimations, this.Origin, this.Id)
             {
 
                 Light = this.Light,
@@ -325,7 +324,6 @@ namespace BTZ
                 MoveSpeedX = this.MoveSpeedX,
                 MoveSpeedY = this.MoveSpeedY,
             };
-            return other;
         }
 
 

@@ -220,8 +220,7 @@ namespace BTZ
                 using (Stream file = storageContainer.OpenFile(filename, FileMode.Open))
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(SaveData));
-                    SaveData saveData = (SaveData)serializer.Deserialize(file);
-                    BTZ.saveData = saveData;
+                    BTZ.saveData = (SaveData)serializer.Deserialize(file);
                 }
             }
         }
