@@ -150,13 +150,11 @@ namespace BTZ
         public SweepLight SweepRightStar()
         {
             SweepRight.Texture = BTZ.starLight;
-            SweepRight.Texture = BTZ.starLight;
             return SweepRight;
         }
 
         public SweepLight SweepLeftRightStar()
         {
-            SweepLeftRight.Texture = BTZ.starLight;
             SweepLeftRight.Texture = BTZ.starLight;
             return SweepLeftRight;
         }
